@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Boundary : MonoBehaviour {
+
+	public int mapIndex;
+}

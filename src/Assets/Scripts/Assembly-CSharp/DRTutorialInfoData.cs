@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class DRTutorialInfoData {
+    private int index;
+
+    public DRTutorialInfoData()
+    {
+        
+    }
+}

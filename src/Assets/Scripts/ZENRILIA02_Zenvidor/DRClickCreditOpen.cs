@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DRClickCreditOpen : MonoBehaviour {
+	
+	void OpenCredit()
+	{
+		Application.LoadLevel("credit");
+	}
+}

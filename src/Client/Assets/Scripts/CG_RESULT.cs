@@ -1,0 +1,6 @@
+namespace Common.Result
+{
+	class CG_RESULT
+	{
+	}
+}

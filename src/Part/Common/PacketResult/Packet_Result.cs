@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace Common.Result
+{
+	/// <summary>
+	/// 패킷 사용자 결과 Packet Result
+	/// </summary>
+	public enum eUserResult : int
+	{
+		eUserResult_Success					= 0,
+
+		eUserResult_Failed					= 1,
+
+		//Packet RequestForm
+		eUserResult_RequestForm_Failed		= 2,
+	}
+
+}
