@@ -3,7 +3,7 @@ using UnityEngine;
 
 using LitJson;
 
-using TileSystem.Runtime;
+using Rotorz.Tile;
 
 ///////////////////////////////////////
 // 버튼 클릭을 셀프로 만들어 대체함

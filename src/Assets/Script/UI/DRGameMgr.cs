@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using TileSystem;
+using Rotorz.Tile;
 
 public partial class DRGameMgr : MonoBehaviour {
 	

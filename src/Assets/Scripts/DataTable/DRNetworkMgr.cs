@@ -5,7 +5,7 @@ using Common.Packet;
 using Common.Table;
 using System.Collections.Generic;
 using Common.Util;
-using TileSystem;
+using Rotorz.Tile;
 
 public partial class DRNetworkMgr : MonoBehaviour {
 

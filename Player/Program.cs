@@ -1,0 +1,84 @@
+using System;
+using System.Text;
+using UnityEngine;
+
+// The start: does Unity's part. It registers the scene table, loads the first scene and runs frames,
+// and reads the commands a person types: send OBJECT METHOD [ARG], frames N, screen, quit.
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Scenes.Register();
+		Application.LoadLevel("title");
+		Host.RunFrames(1);
+
+		string line;
+		while (!Host.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] words = line.Trim().Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0)
+				continue;
+
+			switch (words[0])
+			{
+				case "send":
+					Console.WriteLine(Send(words));
+					break;
+				case "frames":
+					int count;
+					Host.RunFrames(words.Length > 1 && int.TryParse(words[1], out count) ? count : 1);
+					break;
+				case "screen":
+					Console.Write(Screen());
+					break;
+				case "quit":
+					return 0;
+				default:
+					Console.WriteLine("commands: send OBJECT METHOD [ARG] | frames N | screen | quit");
+					break;
+			}
+		}
+		return 0;
+	}
+
+	// What NGUI does on a touch: the button's function sent to its object.
+	public static string Send(string[] words)
+	{
+		if (words.Length < 3)
+			return "usage: send OBJECT METHOD [ARG]";
+		GameObject target = GameObject.Find(words[1]);
+		if (target == null)
+			return "no active object " + words[1];
+		if (words.Length > 3)
+			target.SendMessage(words[2], words[3]);
+		else
+			target.SendMessage(words[2]);
+		return "sent " + words[2] + " to " + words[1];
+	}
+
+	// The renderer's part: the active objects with their label texts and sprite names.
+	public static string Screen()
+	{
+		StringBuilder text = new StringBuilder();
+		text.AppendLine("[" + Application.loadedLevelName + "]");
+		foreach (GameObject root in Host.RootObjects())
+			Print(root.transform, 0, text);
+		return text.ToString();
+	}
+
+	static void Print(Transform node, int depth, StringBuilder text)
+	{
+		if (!node.gameObject.activeSelf)
+			return;
+		text.Append(' ', depth * 2).Append(node.name);
+		UILabel label = node.GetComponent<UILabel>();
+		if (label != null && !string.IsNullOrEmpty(label.text))
+			text.Append(" \"").Append(label.text.Replace("\n", "\\n")).Append('"');
+		UISprite sprite = node.GetComponent<UISprite>();
+		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+			text.Append(" [").Append(sprite.spriteName).Append(']');
+		text.AppendLine();
+		for (int i = 0; i < node.childCount; i++)
+			Print(node.GetChild(i), depth + 1, text);
+	}
+}
