@@ -946,7 +946,7 @@ public class DRGameTableMgr : MonoBehaviour
 
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 
 		DRTileData NewStoneAreaData = null;
 
@@ -1070,7 +1070,7 @@ public class DRGameTableMgr : MonoBehaviour
 
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 
 		DRMineralData NewMineralData = null;
 
@@ -1214,7 +1214,7 @@ public class DRGameTableMgr : MonoBehaviour
 
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 
 		DRRandomBoxData NewRandomBoxData = null;
 
@@ -1470,7 +1470,7 @@ public class DRGameTableMgr : MonoBehaviour
 
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 
 		DRCharacterData NewCharacterData = null;
 
@@ -1721,7 +1721,7 @@ public class DRGameTableMgr : MonoBehaviour
 
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 
 		DRRelicRatio1 NewRelicRatioData = null;
 
@@ -1841,7 +1841,7 @@ public class DRGameTableMgr : MonoBehaviour
 
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 
 		DRRelicRatio2 NewRelicRatioData = null;
 
@@ -1931,7 +1931,7 @@ public class DRGameTableMgr : MonoBehaviour
 
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 
 		DRRelicListData NewRelicComboData = null;
 
@@ -2114,7 +2114,7 @@ public class DRGameTableMgr : MonoBehaviour
 
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 
 		DRRelicFunctionData NewRelicFunctionData = null;
 
@@ -2305,7 +2305,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRCharacterFunctionData NewCharacterFunctionData = null;
 		
@@ -2392,7 +2392,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRPetData NewPetData = null;
 		
@@ -2615,7 +2615,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRPetFuncData NewPetFuncData = null;
 		
@@ -2714,7 +2714,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRPetRandomPickData NewPetRandomPickData = null;
 		
@@ -2777,7 +2777,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRItemData NewItemData = null;
 		
@@ -2945,7 +2945,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRNotiStringData NewNotiStringData = null;
 		
@@ -3009,7 +3009,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRSpeedUpData NewSpeedUpData = null;
 		
@@ -3096,7 +3096,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRLoadingToolTipData NewLoadingToolTipData = null;
 		
@@ -3154,7 +3154,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRSoundVoiceData NewSoundVoiceData = null;
 		
@@ -3271,7 +3271,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRCharacterAbilityData NewCharacterAbilityData = null;
 		
@@ -3376,7 +3376,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRUnlockData NewUnlockData = null;
 		
@@ -3468,7 +3468,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRRelicSlotData NewRelicSlotData = null;
 		
@@ -3537,7 +3537,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRGiftLotteryData giftLotteryData = null;
 		
@@ -3630,7 +3630,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRCommonScriptData commonScriptData = null;
 		
@@ -3705,7 +3705,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRExpData expData = null;
 		
@@ -3798,7 +3798,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRBillingData billingData = null;
 		
@@ -3957,7 +3957,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRBankData bankData = null;
 		
@@ -4068,7 +4068,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DREventLotteryData eventLotteryData = null;
 		
@@ -4210,7 +4210,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DREventRewardData eventRewardData = null;
 		
@@ -4296,7 +4296,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRLoadingToolTipData tutorialScriptData = null;
 		
@@ -4353,7 +4353,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRInviteData inviteData = null;
 		
@@ -4459,7 +4459,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRClientCommonData clientCommonData = null;
 		
@@ -4528,7 +4528,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DREventDepthClientData eventDepthClientData = null;
 		
@@ -4603,7 +4603,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRSpotBillingData spotBillingData = null;
 		
@@ -4779,7 +4779,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRDirectSellData spotBillingData = null;
 		this.DirectSellTable.Clear();
@@ -4860,7 +4860,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRQuestInfoData questInfoData = null;
 		this.QuestAchievementTable.Clear();
@@ -5001,7 +5001,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRQuestInfoData questInfoData = null;
 		this.QuestDailyTable.Clear();
@@ -5142,7 +5142,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRQuestInfoData questInfoData = null;
 		this.QuestEventTable.Clear();
@@ -5293,7 +5293,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRSystemMailData systemMailData = null;
 		this.SystemMailTable.Clear();
@@ -5354,7 +5354,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRAttendanceRewardData attendanceData = null;
 		this.AttendanceRewardTable.Clear();
@@ -5450,7 +5450,7 @@ public class DRGameTableMgr : MonoBehaviour
 		
 		MemoryStream tempStream = new MemoryStream(tempTable.bytes);
 		
-		XmlTextReader XRS = (XmlTextReader)XmlReader.Create(tempStream);
+		XmlTextReader XRS = new XmlTextReader(tempStream);
 		
 		DRSkillFuncData SkillFuncData = null;
 		this.SkillFuncTable.Clear();
