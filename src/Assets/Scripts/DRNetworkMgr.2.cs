@@ -7,7 +7,6 @@ using Common.Util;
 
 using System.Diagnostics;
 
-using Nature;
 
 
 public partial class DRNetworkMgr : MonoBehaviour

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Net.NetworkInformation;
 using Common;
 using Common.Packet;
@@ -370,8 +371,33 @@ public partial class DRNetworkMgr : MonoBehaviour
 
     public bool DRSendPacket(byte[] i_data)
     {
+        if (curPost != null)
+            return false;
 
-        return false;
+        if (string.IsNullOrEmpty(lastDns))
+        {
+            DRDataStorageMgr.instance.SetGameServerDNS(Constants.GAMESERVER_DNS_AOS);
+            lastDns = DRDataStorageMgr.instance.GetGameServerDNS();
+        }
+
+        curPost = i_data;
+        StartCoroutine(PostSendData(new WWW(lastDns, curPost)));
+        return true;
+    }
+
+    IEnumerator PostSendData(WWW www)
+    {
+        yield return www;
+
+        if (www.error == null)
+        {
+            OnGetPacket(www.bytes);
+        }
+        else
+        {
+            yield return StartCoroutine(CheckGameServer(www));
+            curPost = null;
+        }
     }
 
     public string GetMacAddress()
@@ -443,6 +469,32 @@ public partial class DRNetworkMgr : MonoBehaviour
         pkt.m_NickName = DRPlatformMgr.instance.GetLocalUserInfo().nickName;
         Debug.Log("local User NickName = " + pkt.m_NickName);
         SendPacket<PACKET_CG_AUTH_LOGIN_SYN>(pkt, DRDataStorageMgr.instance.connectGameServerURL);
+        return true;
+    }
+    public bool SEND_PACKET_CG_AUTH_LOGIN_DEV_SYN()
+    {
+        PACKET_CG_AUTH_LOGIN_DEV_SYN pkt = new PACKET_CG_AUTH_LOGIN_DEV_SYN();
+        if (pkt == null) return false;
+        pkt.m_OSType = GetOSType();
+        SendPacket<PACKET_CG_AUTH_LOGIN_DEV_SYN>(pkt, DRDataStorageMgr.instance.connectGameServerURL);
+        return true;
+    }
+    public bool SEND_PACKET_CG_AUTH_LOGOUT_SYN()
+    {
+        PACKET_CG_AUTH_LOGOUT_SYN pkt = new PACKET_CG_AUTH_LOGOUT_SYN();
+        if (pkt == null) return false;
+        pkt.m_AuthSerial = DRDataStorageMgr.instance.AuthKey;
+        pkt.m_UserNo = DRDataStorageMgr.instance.UserNo;
+        SendPacket<PACKET_CG_AUTH_LOGOUT_SYN>(pkt, DRDataStorageMgr.instance.connectGameServerURL);
+        return true;
+    }
+    public bool SEND_PACKET_CG_AUTH_WITHDRAW_SYN()
+    {
+        PACKET_CG_AUTH_WITHDRAW_SYN pkt = new PACKET_CG_AUTH_WITHDRAW_SYN();
+        if (pkt == null) return false;
+        pkt.m_AuthSerial = DRDataStorageMgr.instance.AuthKey;
+        pkt.m_UserNo = DRDataStorageMgr.instance.UserNo;
+        SendPacket<PACKET_CG_AUTH_WITHDRAW_SYN>(pkt, DRDataStorageMgr.instance.connectGameServerURL);
         return true;
     }
 

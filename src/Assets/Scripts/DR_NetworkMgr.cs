@@ -30,6 +30,7 @@ public partial class DRNetworkMgr : MonoBehaviour
       Event_Coupon_Reward_AckFail,
 
       Error,
+      Event_None,
    };
 
    /// <summary>

@@ -385,6 +385,161 @@ public partial class DRNetworkMgr : MonoBehaviour
 		}
 
 
+		public bool SEND_PACKET_CG_GAME_START_GAME_SYN()
+		{
+			Common.Packet.PACKET_CG_GAME_START_GAME_SYN packet = new Common.Packet.PACKET_CG_GAME_START_GAME_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_iCharacterIndex = DRDataStorageMgr.instance.GetEquipItemInfo().m_iCharIndex;
+			packet.m_iPetIndex = DRDataStorageMgr.instance.GetEquipItemInfo().m_iPetIndex;
+			packet.m_iBoosterEffect = DRDataStorageMgr.instance.GetMemberInfo().m_iBooster_Effect;
+			packet.m_Level = DRDataStorageMgr.instance.GetMemberInfo().m_UserLevel;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_START_GAME_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_PET_BUY_SYN(int i_summonIndex)
+		{
+			Common.Packet.PACKET_CG_GAME_PET_BUY_SYN packet = new Common.Packet.PACKET_CG_GAME_PET_BUY_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_iSummonIndex = i_summonIndex;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_PET_BUY_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_PET_EQUIP_SYN(int i_petIndex)
+		{
+			Common.Packet.PACKET_CG_GAME_PET_EQUIP_SYN packet = new Common.Packet.PACKET_CG_GAME_PET_EQUIP_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_iPetIndex = i_petIndex;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_PET_EQUIP_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_PET_UPGRADE_SYN(int i_petIndex)
+		{
+			Common.Packet.PACKET_CG_GAME_PET_UPGRADE_SYN packet = new Common.Packet.PACKET_CG_GAME_PET_UPGRADE_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_iPetIndex = i_petIndex;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_PET_UPGRADE_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_CHARACTER_BUY_SYN(int i_charID, Common.eGoodsType i_type)
+		{
+			GAME_CHARACTER_BUY(i_charID, i_type);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_CHARACTER_UPGRADE_SYN(int i_charIndex)
+		{
+			Common.Packet.PACKET_CG_GAME_CHARACTER_UPGRADE_SYN packet = new Common.Packet.PACKET_CG_GAME_CHARACTER_UPGRADE_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_iCharacterIndex = i_charIndex;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_CHARACTER_UPGRADE_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_BOOSTER_BUY_SYN(int i_itemIndex)
+		{
+			Common.Packet.PACKET_CG_GAME_BOOSTER_BUY_SYN packet = new Common.Packet.PACKET_CG_GAME_BOOSTER_BUY_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_iItemIndex = i_itemIndex;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_BOOSTER_BUY_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().ButtonColliderEnable(false);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_BOOSTER_EFFECT_BUY_SYN(int i_itemIndex, Common.eGoodsType i_type)
+		{
+			Common.Packet.PACKET_CG_GAME_BOOSTER_EFFECT_BUY_SYN packet = new Common.Packet.PACKET_CG_GAME_BOOSTER_EFFECT_BUY_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_GoodsType = i_type;
+			packet.m_iItemIndex = i_itemIndex;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_BOOSTER_EFFECT_BUY_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().ButtonColliderEnable(false);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_BOOSTER_UNEQUIP_SYN(int i_itemIndex, int i_slot)
+		{
+			Common.Packet.PACKET_CG_GAME_BOOSTER_UNEQUIP_SYN packet = new Common.Packet.PACKET_CG_GAME_BOOSTER_UNEQUIP_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_SlotIndex = (byte)i_slot;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_BOOSTER_UNEQUIP_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().ButtonColliderEnable(false);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_DIRECT_PURCHASE_INFO_LOAD_SYN()
+		{
+			Common.Packet.PACKET_CG_GAME_DIRECT_PURCHASE_INFO_LOAD_SYN packet = new Common.Packet.PACKET_CG_GAME_DIRECT_PURCHASE_INFO_LOAD_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_DIRECT_PURCHASE_INFO_LOAD_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			return true;
+		}
+
+		public void EffectItem()
+		{
+			System.Collections.Generic.List<int> effectItems = new System.Collections.Generic.List<int>();
+			foreach (DRItemData item in DRGameMgr.instance.itemTableData.Values)
+			{
+				if (item.gettype == DRItemData.DRItemGetType.DRITEM_GETTYPE_GEFFECT)
+					effectItems.Add(item.index);
+			}
+			int effectIndex = effectItems[UnityEngine.Random.Range(0, effectItems.Count)];
+
+			Common.Packet.CS_MEMBER_INFO info = DRDataStorageMgr.instance.GetMemberInfo();
+			info.m_iBooster_Effect = effectIndex;
+			DRDataStorageMgr.instance.SetMemberInfo(info, false, false);
+			DRDataStorageMgr.instance.SetBoosterEffectItem(effectIndex);
+			DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().OnRandomBooster(effectIndex);
+		}
+
 		//##################################패킷Ack#######################################
 		public void ON_PACKET_CG_AUTH_LOGIN_ACK (byte[] i_packet)
 		{

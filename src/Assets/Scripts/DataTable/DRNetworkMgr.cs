@@ -89,6 +89,11 @@ public partial class DRNetworkMgr : MonoBehaviour {
 	}
 	void Update()
 	{
+		if (curPost == null && queueSendData.Count > 0)
+		{
+			DRSendPacket (queueSendData.Peek ());
+		}
+
 		if (DRDataStorageMgr.instance.GetFirstPlay () == 1) 
 		{
 			CheckHeartBeat ();
@@ -156,7 +161,7 @@ public partial class DRNetworkMgr : MonoBehaviour {
 		}
 		else
 		{
-			if(curTrySendPacket > 30)
+			if(curTrySendPacket > Constants.MAX_SEND_PACKET_RETRY)
 			{
 				curTrySendPacket = 0;
 				
@@ -165,7 +170,7 @@ public partial class DRNetworkMgr : MonoBehaviour {
 			else
 			{
 				curTrySendPacket ++;
-				yield return new WaitForSeconds(3);
+				yield return new WaitForSeconds(Constants.LIMIT_SEND_PACKET_TIME);
 			}
 		}
 	}
@@ -184,6 +189,7 @@ public partial class DRNetworkMgr : MonoBehaviour {
 		if(queueSendData != null)
 		{
 			queueSendData.Clear ();
+			curPost = null;
 		}
 
 		if(Application.loadedLevelName.Equals("title") == true)
@@ -248,7 +254,7 @@ public partial class DRNetworkMgr : MonoBehaviour {
 			case ePACKET_CATEGORY.CG_AUTH:	{ OnGetPacket_CG_AUTH(i_recv); break;}
 			case ePACKET_CATEGORY.CG_USER:	{ OnGetPacket_CG_USER(i_recv); break;}
 			case ePACKET_CATEGORY.CG_GAME:	{ OnGetPacket_CG_GAME(i_recv); break;}
-			case ePACKET_CATEGORY.CG_SYSTEM: { break;}
+			case ePACKET_CATEGORY.CG_SYSTEM: { OnGetPacket_CG_SYSTEM(i_recv); break;}
 			case ePACKET_CATEGORY.CG_BILLING: {OnGetPacket_CG_Billing(i_recv);break;}
 			case ePACKET_CATEGORY.CG_COMMUNITY:	{ OnGetPacket_CG_COMMUNITY(i_recv); break;}
 				

@@ -17,4 +17,16 @@ namespace Common.Packet
 		//Null
 		eServerResult_Packet_Null			= 2,
 	}
+
+	/// <summary>
+	/// 패킷 인증 결과 Packet Result
+	/// </summary>
+	public enum eAuthResult : int
+	{
+		eAuthResult_Success					= 0,
+
+		eAuthResult_Invalid_AuthSerial		= 4,
+
+		eAuthResult_Expired_AuthSerial		= 5,
+	}
 }

@@ -93,6 +93,10 @@ namespace Common.Packet
 
         eGameResult_CanNot_Recommend_To_Oneself   = 38,        /// 자기 자신에게 추천아이디 요청을 하는 경우
 
+        eGameResult_Fail_OptimisticLock_Error,
+
+        eGameResult_Fail_Actor_Known_Recive_Mail,
+
         /// DB 사정 10 만회 이상 과도한 요청 시 강제 끊기 상황을 방지하기 위함.
 
         eGameResult_DB_OverProvideCount = 160904,       ///< DB 연결 자원 과도 요청 시 발생

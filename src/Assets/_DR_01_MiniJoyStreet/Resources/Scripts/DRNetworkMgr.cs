@@ -135,7 +135,7 @@ public partial class DRNetworkMgr : MonoBehaviour
             DRDataStorageMgr.instance.SetInviteListInfo(totalData);
         }
 
-        CS_INVITE_INFO tempInvData = DRDataStorageMgr.instance.GetTodayInviteInfo();
+        CS_TODAY_INVITE_INFO tempInvData = DRDataStorageMgr.instance.GetTodayInviteInfo();
         tempInvData.m_InviteCount += 1;
 
         DRDataStorageMgr.instance.GetMemberInfo().m_iInviteCount += 1;

@@ -1,3 +1,5 @@
+#define CONTENTS_PLAY_SELECT_BOOSTER_SYSTEM
+#define CONTENTS_RELIC_IDENTIFY_SYSTEM
 using System;
 
 namespace Common.Packet

@@ -1,3 +1,4 @@
+#define CONTENTS_RETIRETE_CHARACTER
 using System;
 
 namespace Common.Packet

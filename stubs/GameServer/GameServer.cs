@@ -1,0 +1,249 @@
+// Stand-in for the game's server: on 127.0.0.1 it answers each posted packet (Common.Util.Encrypter bytes of the game's own Common.Packet classes) with its ACK, and serves the plain files in www/ by URL path.
+using System;
+using System.IO;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using Common.Packet;
+using Common.Util;
+
+public class GameServer
+{
+	const BindingFlags InstanceFields = BindingFlags.Public | BindingFlags.Instance;
+
+	// The account the logins made, in the names of the login answers' fields.
+	class Account
+	{
+		public long m_UserNo;
+		public int m_iAuthKey;
+		public CS_MEMBER_INFO m_MemberInfo;
+		public CS_MEMBER_ITEM_INFO m_MemberItemInfo;
+		public CS_ITEM_EQUIP_INFO m_ItemEquipInfo;
+		public byte m_IsPlayedTutorial;
+		public int m_iDrillTicketRemainCount;
+		public int m_iBoastRemainCount;
+		public byte m_bIsNewAccount;
+	}
+
+	HttpListener listener;
+	Thread thread;
+	string wwwRoot;
+	Account account;
+	long lastUserNo;
+	readonly Random random = new Random();
+
+	public void Start(int port)
+	{
+		wwwRoot = Path.Combine(Path.GetDirectoryName(typeof(GameServer).Assembly.Location), "www");
+		listener = new HttpListener();
+		listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
+		listener.Start();
+		thread = new Thread(Serve);
+		thread.IsBackground = true;
+		thread.Start();
+	}
+
+	public void Stop()
+	{
+		listener.Stop();
+		listener.Close();
+		thread.Join();
+	}
+
+	void Serve()
+	{
+		while (true)
+		{
+			HttpListenerContext context;
+			try
+			{
+				context = listener.GetContext();
+			}
+			catch (Exception)
+			{
+				return;
+			}
+
+			try
+			{
+				if (context.Request.HttpMethod == "POST")
+					AnswerPacket(context);
+				else
+					AnswerFile(context);
+				context.Response.Close();
+			}
+			catch (Exception e)
+			{
+				if (!listener.IsListening)
+					return;
+				Console.WriteLine("GameServer: " + e);
+				context.Response.Abort();
+			}
+		}
+	}
+
+	void AnswerPacket(HttpListenerContext context)
+	{
+		MemoryStream body = new MemoryStream();
+		context.Request.InputStream.CopyTo(body);
+
+		byte[] answer = Answer(body.ToArray());
+		if (answer == null)
+		{
+			context.Response.StatusCode = 404;
+			return;
+		}
+		context.Response.ContentType = "application/octet-stream";
+		context.Response.OutputStream.Write(answer, 0, answer.Length);
+	}
+
+	void AnswerFile(HttpListenerContext context)
+	{
+		Console.WriteLine("GameServer: GET " + context.Request.Url.AbsolutePath);
+		string path = Path.Combine(wwwRoot, Uri.UnescapeDataString(context.Request.Url.AbsolutePath).TrimStart('/'));
+		if (!File.Exists(path))
+		{
+			context.Response.StatusCode = 404;
+			return;
+		}
+
+		byte[] data = File.ReadAllBytes(path);
+		switch (Path.GetExtension(path))
+		{
+			case ".txt": context.Response.ContentType = "text/plain; charset=utf-8"; break;
+			case ".html": context.Response.ContentType = "text/html; charset=utf-8"; break;
+			case ".png": context.Response.ContentType = "image/png"; break;
+			default: context.Response.ContentType = "application/octet-stream"; break;
+		}
+		context.Response.OutputStream.Write(data, 0, data.Length);
+	}
+
+	// The ACK for a request: the class of the same name ending in _ACK, in the request's category, result success,
+	// with the request's fields of the same name, and the account where the answer names it.
+	byte[] Answer(byte[] request)
+	{
+		PACKET_BASE syn = Encrypter.Deserialize<PACKET_BASE>(request);
+		string synName = syn.GetType().FullName;
+		Type ackType = synName.EndsWith("_SYN") ? syn.GetType().Assembly.GetType(synName.Substring(0, synName.Length - 4) + "_ACK") : null;
+		Console.WriteLine("GameServer: " + syn.GetType().Name + " -> " + (ackType == null ? "no answer" : ackType.Name));
+		if (ackType == null)
+			return null;
+
+		PACKET_BASE ack = (PACKET_BASE)Activator.CreateInstance(ackType);
+		ack.Category = syn.Category;
+		PropertyInfo result = ackType.GetProperty("Result");
+		result.SetValue(ack, Enum.ToObject(result.PropertyType, 0));
+
+		foreach (FieldInfo field in ackType.GetFields(InstanceFields))
+		{
+			if (field.Name == "m_Category" || field.Name == "m_PacketIndex")
+				continue;
+
+			FieldInfo from = syn.GetType().GetField(field.Name, InstanceFields);
+			if (from != null && field.FieldType.IsAssignableFrom(from.FieldType))
+				field.SetValue(ack, from.GetValue(syn));
+		}
+
+		lock (this)
+		{
+			if (syn is PACKET_CG_AUTH_LOGIN_SYN || syn is PACKET_CG_AUTH_LOGIN_DEV_SYN)
+			{
+				if (account == null)
+					account = NewAccount();
+				else
+					account.m_bIsNewAccount = 0;
+
+				foreach (FieldInfo field in typeof(Account).GetFields(InstanceFields))
+				{
+					FieldInfo to = ackType.GetField(field.Name, InstanceFields);
+					if (to != null)
+						to.SetValue(ack, field.GetValue(account));
+				}
+			}
+			else if (account != null)
+			{
+				foreach (FieldInfo field in ackType.GetFields(InstanceFields))
+				{
+					if (field.GetValue(ack) != null)
+						continue;
+					if (field.FieldType == typeof(CS_MEMBER_INFO))
+						field.SetValue(ack, account.m_MemberInfo);
+					else if (field.FieldType == typeof(CS_ITEM_EQUIP_INFO))
+						field.SetValue(ack, account.m_ItemEquipInfo);
+				}
+			}
+
+			if (syn is PACKET_CG_AUTH_WITHDRAW_SYN)
+				account = null;
+		}
+
+		foreach (FieldInfo field in ackType.GetFields(InstanceFields))
+		{
+			if (field.FieldType.IsArray && field.GetValue(ack) == null)
+				field.SetValue(ack, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+		}
+
+		return Encrypter.Serialize(ack);
+	}
+
+	Account NewAccount()
+	{
+		Account made = new Account();
+		made.m_UserNo = ++lastUserNo;
+		made.m_iAuthKey = random.Next(1, int.MaxValue);
+
+		made.m_MemberInfo = new CS_MEMBER_INFO();
+		made.m_MemberInfo.m_sDeleteFlag = "N";
+		made.m_MemberInfo.m_UserLevel = 1;
+		made.m_MemberInfo.m_iGOLD = 5000000;
+		made.m_MemberInfo.m_iDrillStone = 10000;
+		made.m_MemberInfo.m_iDrillTicket = 5;
+		made.m_MemberInfo.m_iHPLevel = 1;
+		made.m_MemberInfo.m_iOxyLevel = 1;
+		made.m_MemberInfo.m_iDrillLevel = 1;
+		made.m_MemberInfo.m_iGiftPoint = 100;
+		made.m_MemberInfo.m_iRelicPoint = 100;
+		made.m_MemberInfo.m_LastDrillTicketTime = DateTime.Now;
+		made.m_MemberInfo.m_AttendanceTime = DateTime.Now;
+
+		made.m_ItemEquipInfo = new CS_ITEM_EQUIP_INFO();
+		made.m_ItemEquipInfo.m_iCharIndex = 10001;
+		made.m_ItemEquipInfo.m_iPetIndex = 21010;
+		made.m_ItemEquipInfo.m_iBoosterIndex1 = 110030;
+		made.m_ItemEquipInfo.m_iBoosterIndex2 = 110040;
+		made.m_ItemEquipInfo.m_iBoosterIndex3 = 110070;
+
+		made.m_MemberItemInfo = new CS_MEMBER_ITEM_INFO();
+		made.m_MemberItemInfo.m_CharItems = new CS_ITEM_INFO[] { Item(made.m_ItemEquipInfo.m_iCharIndex) };
+		made.m_MemberItemInfo.m_PetItems = new CS_ITEM_INFO[] { Item(made.m_ItemEquipInfo.m_iPetIndex) };
+		made.m_MemberItemInfo.m_BoosterItems = new CS_ITEM_INFO[] { Item(made.m_ItemEquipInfo.m_iBoosterIndex1), Item(made.m_ItemEquipInfo.m_iBoosterIndex2), Item(made.m_ItemEquipInfo.m_iBoosterIndex3) };
+
+		made.m_IsPlayedTutorial = 1;
+		made.m_iDrillTicketRemainCount = 30;
+		made.m_iBoastRemainCount = 10;
+		made.m_bIsNewAccount = 1;
+		return made;
+	}
+
+	static CS_ITEM_INFO Item(int index)
+	{
+		CS_ITEM_INFO item = new CS_ITEM_INFO();
+		item.m_iItemIndex = index;
+		return item;
+	}
+
+	static void Main()
+	{
+		string setting = Environment.GetEnvironmentVariable("DR_SERVER_PORT");
+		int port = string.IsNullOrEmpty(setting) ? 5050 : int.Parse(setting);
+
+		GameServer server = new GameServer();
+		server.Start(port);
+		Console.WriteLine("GameServer: listening on http://127.0.0.1:" + port + "/");
+
+		ManualResetEvent quit = new ManualResetEvent(false);
+		Console.CancelKeyPress += delegate (object sender, ConsoleCancelEventArgs e) { e.Cancel = true; quit.Set(); };
+		quit.WaitOne();
+		server.Stop();
+	}
+}
