@@ -74,6 +74,13 @@ public class QuestControll : MonoBehaviour {
 
 	public QuestListItem CurrentSelectQuestListItem;
 
+	public QuestRewardControl QuestgRewardScript;
+
+	/// <summary>
+	/// 보상 받을 퀘스트가 있을 때 메인 화면에 표시
+	/// </summary>
+	public GameObject QuestAlertObj;
+
 	private Dictionary<int,QuestListItem> AchievementDictionary;
 	private Dictionary<int,QuestListItem> DailyDictionary;
 	private Dictionary<int,QuestListItem> EventDictionary;
@@ -520,6 +527,22 @@ public class QuestControll : MonoBehaviour {
 		paixu ();
 
 
+	}
+
+	public void QuestRefresh()
+	{
+		ItemRefresh();
+	}
+
+	public void RewardWindowOpen()
+	{
+		QuestgRewardScript.RewardDataSetting(CurrentSelectQuestListItem.thisObjectInfo);
+		QuestgRewardScript.Open();
+	}
+
+	public void QuestAlertCheck()
+	{
+		QuestAlertObj.SetActive(DRDataStorageMgr.instance.questData.CheckHaveCompleteQuest());
 	}
 
 	public bool CheckEventOver()

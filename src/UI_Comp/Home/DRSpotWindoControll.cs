@@ -75,7 +75,7 @@ public class DRSpotWindoControll : MonoBehaviour
 
     }
 
-    void SettingItem(UISprite ItemImg,UISprite TitleBGImg,UILabel TitleLabel,UILabel ItemCountLable,string ImgSpriteName,string ItemName,string Count)
+    public void SettingItem(UISprite ItemImg,UISprite TitleBGImg,UILabel TitleLabel,UILabel ItemCountLable,string ImgSpriteName,string ItemName,string Count)
     {
         ItemImg.spriteName = ImgSpriteName;
         if (ItemName == "Gold")

@@ -145,6 +145,16 @@ public partial class DRGameMgr : MonoBehaviour {
         DRTRAP_UP,     // 하->상
         DRTRAP_DOWN,   // 상하 하
     };
+    public enum MineralComboGradation
+    {
+        Green,
+        Blue,
+        Yellow,
+        Orange,
+        Red,
+        Purple,
+        End,
+    };
     public enum DRCharacterState
     {
         None,
@@ -362,7 +372,7 @@ public partial class DRGameMgr : MonoBehaviour {
 				DRDataStorageMgr.instance.SetMemberInfo(memberInfo, false, false);
 				DRMainUIStateMgr.instance.BLD_Setting.GetComponent<DRClickSetting>().isGift01();
 				DRDataStorageMgr.instance.SetIsGift005(1);
-                DRUIControllMgr.instance.OnPopupMsg(DRMainUIStateMgr.PopupState.DrillStoneBuyComplete);
+                DRUIControllMgr.instance.OnPopupMsg(DRMainUIStateMgr.PopupState.DrillStoneBuyComplete, 0);
 				break;
 
 			case PayInfo.SuperAlive:

@@ -146,6 +146,11 @@ public class DRPlatformMgr : MonoBehaviour
         DalnoTiaPlugIn.Instance.OpenDalnoTia();
     }
 
+    public void OpenOhMyGot()
+    {
+        DalnoTiaPlugIn.Instance.OpenDalnoTia();
+    }
+
     public void SetLocalUser_userId(string i_strUserId)
     {
         if (platformLocalUser == null)

@@ -325,6 +325,14 @@ public partial class DRClickRanking : MonoBehaviour
 	}
 	
 
+	// 랭킹 수신 후 로딩을 닫고 목록을 처음 위치로
+	public void SetRankingView()
+	{
+		if( Rank_Loading_Circle_Panel != null ) Rank_Loading_Circle_Panel.SetActive( false );
+
+		Rank_Drag_Panel.ResetPosition();
+	}
+
 	public void FlushInviteThread() // 인비스 종료시 스레드 종료를 해주어야함
 	{
 		StopAllCoroutines ();
