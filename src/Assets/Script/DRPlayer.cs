@@ -695,7 +695,7 @@ public class DRPlayer : MonoBehaviour
 
 			if(bActiveTile || bCanGoNextPlace)
 			{
-				DRMineralMgr.instance.ActiveMineral(currentRow,currentColumn);
+				DRMineralMgr.instance.ActiveMineral(currentRow,currentColumn, false, false, false, false, false);
 				petRow = originRow;
 				petColumn = originColumn;
 			}
@@ -1028,7 +1028,7 @@ public class DRPlayer : MonoBehaviour
 	{
 		float time = DRGameMgr.instance.GetTransformCharLifeTime();
 		
-		yield return StartCoroutine(DRGameMgr.instance.coCharacterAutoSkill(time));
+		yield return StartCoroutine(DRGameMgr.instance.coCharacterAutoSkill(time, true));
 
 		while (true)
 		{

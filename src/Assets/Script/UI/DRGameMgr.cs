@@ -3,7 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Rotorz.Tile;
+using Random = UnityEngine.Random;
 
 public partial class DRGameMgr : MonoBehaviour {
 	

@@ -9,6 +9,7 @@ public class DRTileData {
 				DRTILE_COUNTSKIN,
 				DRTILE_FEVER,
 				DRTILE_AVATARGROUND,
+				DRTILE_NORMAL = DRTILE_GROUND,
 		}
 
 		public int Index;

@@ -291,7 +291,7 @@ public partial class DRGameMgr : MonoBehaviour {
 
 			OnAliveInit();
 
-			StartCoroutine(Revival());
+			StartCoroutine(Revival(true));
 			GetPet().GetFaces().UnLock();
 			UnusedCharacterTransform();
 		}
