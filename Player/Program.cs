@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Reflection;
 using System.Text;
 using UnityEngine;
 
@@ -41,7 +43,8 @@ public static class Program
 		return 0;
 	}
 
-	// What NGUI does on a touch: the button's function sent to its object.
+	// What NGUI does on a touch: the button's function sent to its object, with the object itself as UIButtonMessage
+	// passes it, or with the typed argument in the type the method takes (a press passes a bool, as UICamera does).
 	public static string Send(string[] words)
 	{
 		if (words.Length < 3)
@@ -49,11 +52,28 @@ public static class Program
 		GameObject target = GameObject.Find(words[1]);
 		if (target == null)
 			return "no active object " + words[1];
-		if (words.Length > 3)
-			target.SendMessage(words[2], words[3]);
-		else
-			target.SendMessage(words[2]);
+		target.SendMessage(words[2], words.Length > 3 ? Argument(target, words[2], words[3]) : target);
 		return "sent " + words[2] + " to " + words[1];
+	}
+
+	static object Argument(GameObject target, string method, string text)
+	{
+		foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
+			foreach (MethodInfo info in behaviour.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				ParameterInfo[] parameters = info.GetParameters();
+				if (info.Name != method || parameters.Length != 1)
+					continue;
+				Type type = parameters[0].ParameterType;
+				if (type.IsEnum)
+					return Enum.Parse(type, text, true);
+				if (type.IsPrimitive)
+					return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+				if (type == typeof(GameObject))
+					return GameObject.Find(text);
+				return text;
+			}
+		return text;
 	}
 
 	// The renderer's part: the active objects with their label texts and sprite names.

@@ -25,7 +25,10 @@ namespace UnityEngine
 		static readonly List<PendingLoad> loads = new List<PendingLoad>();
 		static readonly List<string> levelNames = new List<string>();
 		static readonly Dictionary<string, Action> levels = new Dictionary<string, Action>();
+		static readonly Dictionary<string, Action<GameObject>> prefabBuilds = new Dictionary<string, Action<GameObject>>();
+		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static bool frameRunning, endOfFrame, loading, building;
+		internal static bool BuildingAsset;
 		static List<Component> built;
 
 		// set by Application.Quit: the start program ends when it sees it
@@ -36,6 +39,40 @@ namespace UnityEngine
 		{
 			if (!levels.ContainsKey(name)) levelNames.Add(name);
 			levels[name] = build;
+		}
+
+		// a prefab the code loads with Resources.Load: build sets up its root (components, children) as the asset holds them
+		public static void RegisterPrefab(string path, Action<GameObject> build)
+		{
+			prefabBuilds[path] = build;
+			prefabs.Remove(path);
+		}
+
+		// the registered prefab at that path, made once as an asset (not in the scene) with its references filled
+		internal static GameObject LoadPrefab(string path)
+		{
+			GameObject prefab;
+			Action<GameObject> build;
+			if (prefabs.TryGetValue(path, out prefab)) return prefab;
+			if (!prefabBuilds.TryGetValue(path, out build)) return null;
+			bool wasBuilding = building;
+			List<Component> wasBuilt = built;
+			building = BuildingAsset = true;
+			built = new List<Component>();
+			try
+			{
+				prefab = new GameObject(System.IO.Path.GetFileName(path));
+				build(prefab);
+				Fill(new List<Component>(built));
+			}
+			finally
+			{
+				building = wasBuilding;
+				built = wasBuilt;
+				BuildingAsset = false;
+			}
+			prefabs[path] = prefab;
+			return prefab;
 		}
 
 		// every live game object, in the order they were made
@@ -124,6 +161,7 @@ namespace UnityEngine
 			}
 			finally { loading = false; }
 			loads.Clear();
+			prefabs.Clear();
 			objects.Clear();
 			behaviours.Clear();
 			coroutines.Clear();

@@ -149,9 +149,9 @@ namespace UnityEngine
 		string m_tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, false) { }
+		public GameObject(string name) : this(name, Host.BuildingAsset) { }
 
-		public GameObject(string name, params Type[] components) : this(name, false)
+		public GameObject(string name, params Type[] components) : this(name, Host.BuildingAsset)
 		{
 			foreach (Type t in components) AddComponent(t);
 		}
