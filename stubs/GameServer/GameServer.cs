@@ -181,6 +181,8 @@ public class GameServer
 		{
 			if (field.FieldType.IsArray && field.GetValue(ack) == null)
 				field.SetValue(ack, Array.CreateInstance(field.FieldType.GetElementType(), 0));
+			else if (field.FieldType == typeof(DateTime) && (DateTime)field.GetValue(ack) == default(DateTime))
+				field.SetValue(ack, DateTime.Now);
 		}
 
 		return Encrypter.Serialize(ack);

@@ -57,9 +57,9 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (root != null) return root;
 				string env = Environment.GetEnvironmentVariable("DR_PROJECT_ROOT");
-				if (!string.IsNullOrEmpty(env)) return root = Path.GetFullPath(env);
+				if (!string.IsNullOrEmpty(env)) return Path.GetFullPath(env);
+				if (root != null) return root;
 				foreach (string start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
 					for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
 						if (Directory.Exists(Path.Combine(d.FullName, "src", "Assets"))) return root = d.FullName;

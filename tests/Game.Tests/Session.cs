@@ -15,6 +15,7 @@ public static class Session
 	static readonly string[] Hosts = { "203.0.113.121:57311", "203.0.113.10", "patch.example", "patch-a.example", "patch-b.example",
 		"cdn-a.example", "cdn-b.example", "cdn-c.example", "cdn-d.example" };
 	static GameServer server;
+	public static int Port;
 	static bool registered;
 
 	// a fresh engine and fresh saved data, as a first start on a new device
@@ -24,17 +25,18 @@ public static class Session
 		{
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
-			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
 			probe.Stop();
 			server = new GameServer();
-			server.Start(port);
+			server.Start(Port);
 			foreach (string host in Hosts)
-				WWW.HostMap[host] = "127.0.0.1:" + port;
+				WWW.HostMap[host] = "127.0.0.1:" + Port;
 			Environment.SetEnvironmentVariable("DR_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "dr_tests_" + Environment.ProcessId + ".prefs"));
 		}
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
 		DRDataStorageMgr.instance.ClearAll();
+		DRNetworkMgr.instance.RemoveQueue();
 		if (!registered)
 		{
 			Scenes.Register();
