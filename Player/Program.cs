@@ -97,6 +97,12 @@ public static class Program
 		UISprite sprite = node.GetComponent<UISprite>();
 		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
 			text.Append(" [").Append(sprite.spriteName).Append(']');
+		Rotorz.Tile.TileSystem map = node.GetComponent<Rotorz.Tile.TileSystem>();
+		if (map != null)
+		{
+			text.Append(" (tile map ").Append(map.rows).Append('x').Append(map.columns).AppendLine(")");
+			return;
+		}
 		text.AppendLine();
 		for (int i = 0; i < node.childCount; i++)
 			Print(node.GetChild(i), depth + 1, text);

@@ -15,11 +15,14 @@ public class DalnoTiaPlugIn
 
 	static DalnoTiaPlugIn instance;
 
+	// The plug-in of the user the setting names now: another user (or none) on the device is a fresh sign-in state.
 	public static DalnoTiaPlugIn Instance
 	{
 		get
 		{
-			if (instance == null) instance = new DalnoTiaPlugIn();
+			string named = Environment.GetEnvironmentVariable("DALNOTIA_USER");
+			if (named == string.Empty) named = null;
+			if (instance == null || instance.user != named) instance = new DalnoTiaPlugIn(named);
 			return instance;
 		}
 	}
@@ -27,10 +30,9 @@ public class DalnoTiaPlugIn
 	readonly string user;
 	bool signedIn;
 
-	DalnoTiaPlugIn ()
+	DalnoTiaPlugIn (string named)
 	{
-		user = Environment.GetEnvironmentVariable("DALNOTIA_USER");
-		if (user == string.Empty) user = null;
+		user = named;
 		signedIn = user != null;
 	}
 

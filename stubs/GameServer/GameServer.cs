@@ -1,9 +1,11 @@
 // Stand-in for the game's server: on 127.0.0.1 it answers each posted packet (Common.Util.Encrypter bytes of the game's own Common.Packet classes) with its ACK, and serves the plain files in www/ by URL path.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Reflection;
 using System.Threading;
+using System.Xml.Linq;
 using Common.Packet;
 using Common.Util;
 
@@ -170,8 +172,16 @@ public class GameServer
 						field.SetValue(ack, account.m_MemberInfo);
 					else if (field.FieldType == typeof(CS_ITEM_EQUIP_INFO))
 						field.SetValue(ack, account.m_ItemEquipInfo);
+					else if (field.FieldType == typeof(CS_BEST_SCORE_INFO))
+						field.SetValue(ack, BestScore(account));
 				}
 			}
+
+			if (syn is PACKET_CG_GAME_BOOSTER_BUY_SYN && account != null)
+				((PACKET_CG_GAME_BOOSTER_BUY_ACK)ack).m_MemberItemInfo = Bought(account, ((PACKET_CG_GAME_BOOSTER_BUY_SYN)syn).m_iItemIndex);
+
+			if (account != null)
+				Units(account, syn, ack);
 
 			if (syn is PACKET_CG_AUTH_WITHDRAW_SYN)
 				account = null;
@@ -225,6 +235,94 @@ public class GameServer
 		made.m_iBoastRemainCount = 10;
 		made.m_bIsNewAccount = 1;
 		return made;
+	}
+
+	// the requesting member's own line of the rankings, under the member's service number (the dev login's is the user number): no score yet, so no rank
+	static CS_BEST_SCORE_INFO BestScore(Account account)
+	{
+		CS_BEST_SCORE_INFO score = new CS_BEST_SCORE_INFO();
+		score.m_UserNo = account.m_UserNo;
+		score.m_ServiceNo = account.m_UserNo.ToString();
+		score.m_Level = account.m_MemberInfo.m_UserLevel;
+		score.m_CharacterIndex = account.m_ItemEquipInfo.m_iCharIndex;
+		score.m_PetIndex = account.m_ItemEquipInfo.m_iPetIndex;
+		return score;
+	}
+
+	// a booster bought: one more in the member's stack of it, which the answer carries as its only booster
+	static CS_MEMBER_ITEM_INFO Bought(Account account, int index)
+	{
+		CS_ITEM_INFO stack = Array.Find(account.m_MemberItemInfo.m_BoosterItems, item => item.m_iItemIndex == index);
+		if (stack == null)
+		{
+			stack = Item(index);
+			Array.Resize(ref account.m_MemberItemInfo.m_BoosterItems, account.m_MemberItemInfo.m_BoosterItems.Length + 1);
+			account.m_MemberItemInfo.m_BoosterItems[account.m_MemberItemInfo.m_BoosterItems.Length - 1] = stack;
+		}
+		stack.m_iQuantity++;
+
+		CS_MEMBER_ITEM_INFO bought = new CS_MEMBER_ITEM_INFO();
+		bought.m_BoosterItems = new CS_ITEM_INFO[] { Item(index) };
+		bought.m_BoosterItems[0].m_iQuantity = stack.m_iQuantity;
+		return bought;
+	}
+
+	// the characters and pets the lobby upgrades, summons and equips: the answer carries the one it names
+	void Units(Account account, PACKET_BASE syn, PACKET_BASE ack)
+	{
+		CS_MEMBER_ITEM_INFO items = account.m_MemberItemInfo;
+		if (syn is PACKET_CG_GAME_CHARACTER_UPGRADE_SYN)
+			((PACKET_CG_GAME_CHARACTER_UPGRADE_ACK)ack).m_MemberItemInfo = Answer(Next(items.m_CharItems, "Character", "Index", ((PACKET_CG_GAME_CHARACTER_UPGRADE_SYN)syn).m_iCharacterIndex), false);
+		else if (syn is PACKET_CG_GAME_PET_UPGRADE_SYN)
+			((PACKET_CG_GAME_PET_UPGRADE_ACK)ack).m_MemberItemInfo = Answer(Next(items.m_PetItems, "Pet", "index", ((PACKET_CG_GAME_PET_UPGRADE_SYN)syn).m_iPetIndex), true);
+		else if (syn is PACKET_CG_GAME_PET_EQUIP_SYN)
+			account.m_ItemEquipInfo.m_iPetIndex = ((PACKET_CG_GAME_PET_EQUIP_SYN)syn).m_iPetIndex;
+		else if (syn is PACKET_CG_GAME_PET_BUY_SYN)
+		{
+			// the summon rows of Pet_RndPick name their grade: 100 D, 101 C, 102 B; one of that grade's first-level pets comes out
+			string grade = ((PACKET_CG_GAME_PET_BUY_SYN)syn).m_iSummonIndex == 102 ? "B" : ((PACKET_CG_GAME_PET_BUY_SYN)syn).m_iSummonIndex == 101 ? "C" : "D";
+			List<XElement> pets = Rows("Pet").FindAll(row => (string)row.Element("grade") == grade && (string)row.Element("level") == "1");
+			int pet = (int)pets[random.Next(pets.Count)].Element("index");
+			PACKET_CG_GAME_PET_BUY_ACK bought = (PACKET_CG_GAME_PET_BUY_ACK)ack;
+			bought.m_iPetIndex = pet;
+			bought.m_MemberItemInfo = Answer(Array.Find(items.m_PetItems, item => item.m_iItemIndex == pet) ?? Add(ref items.m_PetItems, pet), true);
+		}
+	}
+
+	static CS_ITEM_INFO Add(ref CS_ITEM_INFO[] held, int index)
+	{
+		Array.Resize(ref held, held.Length + 1);
+		held[held.Length - 1] = Item(index);
+		return held[held.Length - 1];
+	}
+
+	// the held item of that index becomes its table row's next_index
+	static CS_ITEM_INFO Next(CS_ITEM_INFO[] held, string table, string key, int index)
+	{
+		CS_ITEM_INFO item = Array.Find(held, i => i.m_iItemIndex == index);
+		item.m_iItemIndex = (int)Rows(table).Find(row => (int)row.Element(key) == index).Element("next_index");
+		return item;
+	}
+
+	static CS_MEMBER_ITEM_INFO Answer(CS_ITEM_INFO item, bool pet)
+	{
+		CS_MEMBER_ITEM_INFO answer = new CS_MEMBER_ITEM_INFO();
+		CS_ITEM_INFO[] one = new CS_ITEM_INFO[] { Item(item.m_iItemIndex) };
+		if (pet)
+			answer.m_PetItems = one;
+		else
+			answer.m_CharItems = one;
+		return answer;
+	}
+
+	// a game table the client also reads: src/Assets/Resources/Table/Kr/<name>.xml under DR_PROJECT_ROOT or above this program
+	static List<XElement> Rows(string name)
+	{
+		string root = Environment.GetEnvironmentVariable("DR_PROJECT_ROOT");
+		string file = Path.Combine("src", "Assets", "Resources", "Table", "Kr", name + ".xml");
+		if (string.IsNullOrEmpty(root))
+			for (root = AppContext.BaseDirectory; root != null && !File.Exists(Path.Combine(root, file)); root = Path.GetDirectoryName(root.TrimEnd(Path.DirectorySeparatorChar))) { }
+		return new List<XElement>(XDocument.Load(Path.Combine(root, file)).Root.Elements());
 	}
 
 	static CS_ITEM_INFO Item(int index)

@@ -15,9 +15,11 @@ namespace UnityEngine
 
 		public AndroidJavaObject(string className, params object[] args) { }
 
-		// calls answer nothing; "pay" reports its answer back at the next frame, as the Java side does with UnitySendMessage
+		// calls answer nothing; "ExitGame" closes the app (its exit dialog answered yes), as Application.Quit does;
+		// "pay" reports its answer back at the next frame, as the Java side does with UnitySendMessage
 		public void Call(string methodName, params object[] args)
 		{
+			if (methodName == "ExitGame") Application.Quit();
 			if (methodName != "pay") return;
 			string answer = PayAnswer;
 			Host.NextFrame(() =>

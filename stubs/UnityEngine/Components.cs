@@ -23,9 +23,64 @@ namespace UnityEngine
 	{
 		[SerializeField] internal bool m_enabled = true;
 		public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
+		[SerializeField] internal bool m_isTrigger;
+		public bool isTrigger { get { return m_isTrigger; } set { m_isTrigger = value; } }
+
+		// the world box the collider fills: a unit box on its object, scaled with it
+		internal virtual Vector3 Center { get { return transform.position; } }
+		internal virtual Vector3 Size { get { return transform.lossyScale; } }
 	}
 
-	public class BoxCollider : Collider { }
+	public class BoxCollider : Collider
+	{
+		[SerializeField] internal Vector3 m_center;
+		[SerializeField] internal Vector3 m_size = Vector3.one;
+		public Vector3 center { get { return m_center; } set { m_center = value; } }
+		public Vector3 size { get { return m_size; } set { m_size = value; } }
+		internal override Vector3 Center { get { return transform.TransformPoint(center); } }
+		internal override Vector3 Size { get { return Vector3.Scale(size, transform.lossyScale); } }
+	}
+
+	// the physics step, only as far as triggers go: when two enabled colliders of active objects, one a trigger, come to
+	// overlap, OnTriggerEnter(other) is sent to the behaviours of both objects, as Unity does
+	public static class Physics
+	{
+		internal static readonly List<Collider> colliders = new List<Collider>();
+		static readonly HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+		static bool Live(Collider c)
+		{
+			return !c.destroyed && c.m_enabled && c.gameObject.activeInHierarchy;
+		}
+
+		static bool Overlap(Collider a, Collider b)
+		{
+			Vector3 d = a.Center - b.Center, s = (a.Size + b.Size) * 0.5f;
+			return Mathf.Abs(d.x) < s.x && Mathf.Abs(d.y) < s.y && Mathf.Abs(d.z) < s.z;
+		}
+
+		internal static void Step()
+		{
+			Collider[] all = colliders.FindAll(Live).ToArray();
+			HashSet<KeyValuePair<Collider, Collider>> now = new HashSet<KeyValuePair<Collider, Collider>>();
+			List<KeyValuePair<Collider, Collider>> entered = new List<KeyValuePair<Collider, Collider>>();
+			for (int i = 0; i < all.Length; i++)
+				for (int j = i + 1; j < all.Length; j++)
+				{
+					if (!(all[i].isTrigger || all[j].isTrigger) || all[i].gameObject == all[j].gameObject || !Overlap(all[i], all[j])) continue;
+					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(all[i], all[j]);
+					now.Add(pair);
+					if (!touching.Contains(pair)) entered.Add(pair);
+				}
+			touching.Clear();
+			touching.UnionWith(now);
+			foreach (KeyValuePair<Collider, Collider> pair in entered)
+			{
+				if (Live(pair.Key) && Live(pair.Value)) pair.Key.gameObject.SendMessage("OnTriggerEnter", pair.Value, SendMessageOptions.DontRequireReceiver);
+				if (Live(pair.Key) && Live(pair.Value)) pair.Value.gameObject.SendMessage("OnTriggerEnter", pair.Key, SendMessageOptions.DontRequireReceiver);
+			}
+		}
+	}
 
 	public class Camera : Behaviour
 	{

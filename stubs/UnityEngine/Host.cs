@@ -41,11 +41,18 @@ namespace UnityEngine
 			levels[name] = build;
 		}
 
-		// a prefab the code loads with Resources.Load: build sets up its root (components, children) as the asset holds them
+		// a prefab the code loads with Resources.Load: build sets up its root (components, children) as the asset holds them;
+		// a null build says the game ships nothing at that path, so Resources.Load answers null there, as Unity does
 		public static void RegisterPrefab(string path, Action<GameObject> build)
 		{
 			prefabBuilds[path] = build;
 			prefabs.Remove(path);
+		}
+
+		internal static bool PrefabAbsent(string path)
+		{
+			Action<GameObject> build;
+			return prefabBuilds.TryGetValue(path, out build) && build == null;
 		}
 
 		// the registered prefab at that path, made once as an asset (not in the scene) with its references filled
@@ -54,7 +61,7 @@ namespace UnityEngine
 			GameObject prefab;
 			Action<GameObject> build;
 			if (prefabs.TryGetValue(path, out prefab)) return prefab;
-			if (!prefabBuilds.TryGetValue(path, out build)) return null;
+			if (!prefabBuilds.TryGetValue(path, out build) || build == null) return null;
 			bool wasBuilding = building;
 			List<Component> wasBuilt = built;
 			building = BuildingAsset = true;
@@ -129,6 +136,7 @@ namespace UnityEngine
 					CallMethod(mb, "Start", null, false, out r);
 					if (r is IEnumerator e && !mb.destroyed) StartCoroutine(mb, e, null);
 				}
+				Physics.Step();
 				CallAll("Update");
 				RunInvokes();
 				ResumeCoroutines();
@@ -167,6 +175,7 @@ namespace UnityEngine
 			coroutines.Clear();
 			invokes.Clear();
 			destroys.Clear();
+			Physics.colliders.Clear();
 			nextFrame.Clear();
 			Time.Reset();
 			Application.loadedLevelName = "";
@@ -281,6 +290,7 @@ namespace UnityEngine
 			c.m_gameObject = go;
 			go.components.Add(c);
 			if (c is MonoBehaviour mb) behaviours.Add(mb);
+			if (c is Collider col) Physics.colliders.Add(col);
 			return c;
 		}
 
@@ -420,6 +430,7 @@ namespace UnityEngine
 				}
 				behaviours.Remove(mb);
 			}
+			if (c is Collider col) Physics.colliders.Remove(col);
 			c.destroyed = true;
 		}
 
@@ -738,7 +749,8 @@ namespace UnityEngine
 			if (typeof(Component).IsAssignableFrom(type))
 			{
 				if (type.IsAbstract) return null;
-				if (single)
+				// only the game's own managers are one a scene; an engine or NGUI component (label, sprite, camera) is each field's own
+				if (single && IsOwn(type))
 					foreach (Component c in table)
 						if (c.GetType() == type && !c.destroyed) return c;
 				// a type already being filled on this path is not made again: the field refers to that one (never to itself)

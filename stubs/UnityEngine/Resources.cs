@@ -17,6 +17,7 @@ namespace UnityEngine
 		// reads src/Assets/Resources/<path>.*; a path with no file answers a blank placeholder of the asked type
 		public static Object Load(string path, Type systemTypeInstance)
 		{
+			if (Host.PrefabAbsent(path)) return null;
 			GameObject prefab = Host.LoadPrefab(path);
 			if (prefab != null && (systemTypeInstance == null || systemTypeInstance == typeof(GameObject) || systemTypeInstance == typeof(Object))) return prefab;
 			string file = Find(path);

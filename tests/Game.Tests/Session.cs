@@ -35,6 +35,7 @@ public static class Session
 		}
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
+		DRGameMgr.isNotice = true;	// a static of the game: a new start has the notices to show again
 		DRDataStorageMgr.instance.ClearAll();
 		DRNetworkMgr.instance.RemoveQueue();
 		if (!registered)
@@ -49,6 +50,7 @@ public static class Session
 	{
 		Start();
 		Application.LoadLevel("title");
+		Host.RunFrames(1);
 		Assert.True(Host.RunUntil(() => Active("Btn_Kakao_Login"), 3000), "the title shows its login button");
 	}
 

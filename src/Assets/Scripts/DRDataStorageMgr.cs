@@ -1497,6 +1497,9 @@ public class DRDataStorageMgr  {
 
     public void SetMemberItemInfo(Common.Packet.CS_MEMBER_ITEM_INFO i_info) {
 
+        if(i_info == null) {
+            return;
+        }
 
         if(i_info.m_CharItems != null) {
             int num = i_info.m_CharItems.Count();
@@ -2088,7 +2091,7 @@ public class DRDataStorageMgr  {
     public List<string> GetFakeFriendsIDList() {
         List<string> dictIDList = new List<string>();
 
-        foreach(FakeFriendInfo info in mapPlatformFakeFriendInfo_Etc.Values) {
+        foreach(FakeFriendInfo info in GetFakeFrindListInfo().Values) {
             if(info != null && info.Best_Score_info != null) {
                 dictIDList.Add(info.Best_Score_info.m_ServiceNo);
             }

@@ -296,6 +296,7 @@ public class DRTitleScene : MonoBehaviour
                     DRDataStorageMgr.instance.SetMemberInfo(null,false,false);
                     DRDataStorageMgr.instance.SetMemberItemInfo(null);
                     DRDataStorageMgr.instance.SetEquipItemInfo(null);
+                    DRDataStorageMgr.instance.SetCurLevel(DRDataStorageMgr.instance.GetMemberInfo().m_UserLevel);
                     
                     Application.LoadLevel("loading_to_gameplay");
                     yield break;

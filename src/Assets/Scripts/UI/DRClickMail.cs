@@ -74,6 +74,8 @@ public class DRClickMail : MonoBehaviour
 		// 스크롤뷰 원본 위치 저장
 		obj_User_Panel_Pos = obj_User_Panel.transform.localPosition;
 		obj_User_Panel_Clipping_Pos = obj_User_Panel.GetComponent<UIPanel>().clipRange;
+		// 메일 수 요청
+		DRNetworkMgr.instance.SEND_PACKET_CG_COMMUNITY_REQUEST_MAIL_COUNT_SYN();
 	}
 	
 	// scroll view Drag 종료 시 호출

@@ -782,6 +782,19 @@ public partial class DRGameMgr : MonoBehaviour {
 		DRMineralMgr.instance.StartInstance(mapIndex);
 		DRMineralMgr.instance.GenerateMinerals(mapIndex);
 
+		mapMineralContainer.Add(rts.gameObject);
+		mapMineralContainerRTS.Add(rts);
+		for(int r=0; r<rts.rows; r++) {
+			for(int c=0; c<rts.columns; c++) {
+				TileData data = rts.GetTile(r, c);
+				if(data != null && data.HasGameObject && data.GetUserFlag(0)) {
+					DRMineral mineral = data.gameObject.transform.GetChild(0).GetComponent<DRMineral>();
+					mineral.SetTileLink(mapIndex, r, c);
+					DRMineralMgr.instance.LinkMineralGameObj(mapIndex, r, c, mineral);
+				}
+			}
+		}
+
 		return true;		
 		
 	}

@@ -79,7 +79,7 @@ public class DRTutorialMgr : MonoBehaviour
 	private int TutorialState = -1;
 
 	private int ScriptState = -1;
-	private int CurScriptStep = -1;	// 다음 스크립트의 순서
+	private int CurScriptStep = 0;	// 다음 스크립트의 순서
 
 	private bool isAppear = false;
 	private bool isNextStep = false;
