@@ -378,6 +378,13 @@ public static partial class Scenes
 		mission.Loading_Circle_Panel = Node(mission.gameObject, "Loading_Circle_Panel");
 		Node(mission.Loading_Circle_Panel, "Btn_Close");
 		mission.Loading_Circle_Panel.SetActive(false);
+		// the start buttons a started game locks, and the tag-play friend panel with its invite background, hidden until opened
+		mission.GameStartButton = Node(mission.gameObject, "GameStartButton", typeof(BoxCollider));
+		mission.TagPlayGameStartButton = Node(mission.gameObject, "TagPlayGameStartButton", typeof(BoxCollider));
+		mission.Friend_Party_Panel = Node(mission.gameObject, "Friend_Party_Panel");
+		mission.Friend_Party_Panel.SetActive(false);
+		mission.Friend_Invite_Bg = Node(mission.gameObject, "Friend_Invite_Bg");
+		mission.Friend_Invite_Bg.SetActive(false);
 
 		// the event roulette's six prizes; its steps after the first show when reached
 		state.BLD_Event.EventItemArray = new DREventItemInfo[6];

@@ -178,6 +178,7 @@ namespace UnityEngine
 			Physics.colliders.Clear();
 			nextFrame.Clear();
 			Time.Reset();
+			Random.seed = 0;
 			Application.loadedLevelName = "";
 			Application.loadedLevel = -1;
 			Application.lastOpenedURL = null;

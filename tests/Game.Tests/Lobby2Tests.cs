@@ -14,7 +14,7 @@ public class Lobby2Tests
 	{
 		Session.Lobby();
 		Session.Send("BLD_Ranking", "Click_1st_Btn");
-		Assert.True(Host.RunUntil(() => DRDataStorageMgr.instance.GetBestMyScoreInfoList() != null, 300), "the total ranking answer lands");
+		Assert.True(Host.RunUntil(() => !Session.Find<DRClickRanking>().Rank_Loading_Circle_Panel.activeSelf, 300), "the total ranking answer lands");
 		Assert.Equal(DRDataStorageMgr.instance.UserNo, DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_UserNo);
 		Assert.Equal(1, DRDataStorageMgr.instance.GetCurPage());
 		Assert.False(Session.Find<DRClickRanking>().Rank_Loading_Circle_Panel.activeSelf);
@@ -210,14 +210,25 @@ public class Lobby2Tests
 		Assert.Equal(5, DRDataStorageMgr.instance.GetMemberInfo().m_iDrillTicket);
 	}
 
-	// the toggle on the member's own line tells the server the member refuses tickets; the answer marks the line refused
+	// the first page brings the member's own line (named by the member's id); touching it opens nothing (ClickMyInfo is
+	// empty in this build); its toggle tells the server the member refuses tickets, and the answer marks the line refused
 	[Fact]
-	public void RefusingTicketsMarksTheOwnLine()
+	public void OwnRankingLineTakesTheTicketRefusal()
 	{
 		Session.Lobby();
-		DRShowMainRankList own = Session.Find<DRClickRanking>().MyScroeBoard.GetComponent<DRShowMainRankList>();
+		DRClickRanking ranking = Session.Find<DRClickRanking>();
+		DRShowMainRankList own = ranking.MyScroeBoard.GetComponent<DRShowMainRankList>();
+		string me = DRDataStorageMgr.instance.UserNo.ToString();
+		Session.Send("BLD_Ranking", "Click_1st_Btn");
+		Assert.True(Host.RunUntil(() => !ranking.Rank_Loading_Circle_Panel.activeSelf, 300), "the first page answer lands");
+		Assert.Equal(me, own.name);
+		Assert.Equal("Lv.1", own.User_level_Label.text);
+		Session.Send("BLD_Ranking/" + me, "ClickUserInfo");
+		Host.RunFrames(30);
+		Assert.False(ranking.showUserInfo.THIS.activeSelf);
+
 		bool refused = DRDataStorageMgr.instance.CurRefuseState();
-		Session.Send("BLD_Ranking/" + own.name, "ClickSpriteOn");
+		Session.Send("BLD_Ranking/" + me, "ClickSpriteOn");
 		Assert.True(Host.RunUntil(() => DRDataStorageMgr.instance.CurRefuseState() != refused, 300), "the refuse answer lands");
 		Assert.True(own.Potal_Friend_Sprite_off.activeSelf);
 		Assert.False(own.Potal_me_Sprite_on.activeSelf);

@@ -31,6 +31,26 @@ public class PlayTests
 		Assert.Equal(new Vector3(6.5f, 0f, -9.5f), game.GetPlayer().transform.position);
 	}
 
+	// the friend list comes from the server's friends answer (CG_COMMUNITY FRIENDS_LIST_LOAD, asked on the platform login)
+	// or is not loaded at all (the dev login): a new member has no friend to choose, so no friend plays along
+	[Fact]
+	public void TagPlay_TheFriendPanelInvitesANewMemberWithoutFriendsAndTheGameHasNoTagPlay()
+	{
+		Session.Lobby();
+		Session.Send("DRClickOpenMission", "SelectTagPanel");
+		Host.RunFrames(2);
+		Assert.True(Session.Active("Friend_Party_Panel"));
+		Assert.True(Session.Active("Friend_Invite_Bg"), "no friend to list: the panel invites instead");
+
+		Session.Send("DRClickOpenMission", "starGame");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "test_play" && DRGameMgr.instance.IsPlay(), 900));
+		DRTagPlayMgr tag = DRTagPlayMgr.instance;
+		Assert.Null(tag.GetFriendPlayer());
+		Session.Send("DRTagPlayMgr", "StartTagPlay");
+		Assert.False(tag.PlayingTagPlay());
+		Assert.False(DRGameMgr.instance.IsFriendPlay());
+	}
+
 	[Fact]
 	public void DiggingDownAndSideways()
 	{

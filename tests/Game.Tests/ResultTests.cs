@@ -123,6 +123,20 @@ public class ResultTests
 	}
 
 	[Fact]
+	public void TheResultsGameButtonGoesBackToTheLobbyWithTheShopOpen()
+	{
+		MemberGame();
+		Session.Send("DRClickPause", "ClickThis");
+		Session.Send("DRClickPause", "ShowMenu");
+		Assert.True(Host.RunUntil(() => Session.Active("Btn_Game"), 3000));
+		Assert.False(Session.Active("Store_Panel"));
+
+		Session.Send("DRResultUIInfo", "GameButtonClick");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main_Secne" && Session.Active("Store_Panel"), 600), "the lobby opens the shop (DRGameMgr.State 0)");
+		Assert.Equal(-1, DRGameMgr.State);
+	}
+
+	[Fact]
 	public void AGuestsResultGoesBackToTheTitle()
 	{
 		Session.Title();
@@ -132,7 +146,7 @@ public class ResultTests
 
 		// a guest gets no revival offer: its death goes straight to the result, counted at the guest's level 1
 		Die();
-		Assert.False(Offered());
+		Assert.Equal("Result", Application.loadedLevelName);
 		Assert.True(Host.RunUntil(() => Session.Active("Btn_back"), 3000), "the guest's result counts up");
 		Assert.Equal("LV 1", GameObject.Find("LV_BG_Label").GetComponent<UILabel>().text);
 		Session.Send("DRResultUIInfo", "BackButtonClick");

@@ -1,7 +1,11 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -17,31 +21,56 @@ public static class Session
 	static GameServer server;
 	public static int Port;
 	static bool registered;
+	static Dictionary<FieldInfo, object> initial;
 
-	// a fresh engine and fresh saved data, as a first start on a new device
+	// a fresh engine, a fresh game, fresh saved data and a fresh server, as a first start on a new device
 	public static void Start()
 	{
-		if (server == null)
-		{
-			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-			probe.Start();
-			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-			probe.Stop();
-			server = new GameServer();
-			server.Start(Port);
-			foreach (string host in Hosts)
-				WWW.HostMap[host] = "127.0.0.1:" + Port;
-			Environment.SetEnvironmentVariable("DR_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "dr_tests_" + Environment.ProcessId + ".prefs"));
-		}
+		server?.Stop();
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		server = new GameServer();
+		server.Start(Port);
+		foreach (string host in Hosts)
+			WWW.HostMap[host] = "127.0.0.1:" + Port;
+		Environment.SetEnvironmentVariable("DR_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "dr_tests_" + Environment.ProcessId + ".prefs"));
 		Host.Reset();
 		PlayerPrefs.DeleteAll();
-		DRGameMgr.isNotice = true;	// a static of the game: a new start has the notices to show again
-		DRDataStorageMgr.instance.ClearAll();
-		DRNetworkMgr.instance.RemoveQueue();
+		FreshStatics();
 		if (!registered)
 		{
 			Scenes.Register();
 			registered = true;
+		}
+	}
+
+	// the game's static state as a new process has it: each static field back to the value it had at the first
+	// start, collections emptied, and the plain-class singletons (DRDataStorageMgr) made anew
+	static void FreshStatics()
+	{
+		if (initial == null)
+		{
+			initial = new Dictionary<FieldInfo, object>();
+			foreach (Type type in typeof(DRGameMgr).Assembly.GetTypes())
+			{
+				if (type.IsGenericTypeDefinition || type.Name.StartsWith("<"))
+					continue;
+				RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!field.IsLiteral && !field.IsInitOnly)
+						initial[field] = field.GetValue(null);
+			}
+		}
+		foreach (KeyValuePair<FieldInfo, object> pair in initial)
+		{
+			object value = pair.Value;
+			if (value != null && value.GetType() == pair.Key.DeclaringType && !(value is UnityEngine.Object))
+				value = Activator.CreateInstance(value.GetType(), true);
+			else if (value is ICollection)
+				value.GetType().GetMethod("Clear", Type.EmptyTypes)?.Invoke(value, null);
+			pair.Key.SetValue(null, value);
 		}
 	}
 
