@@ -216,11 +216,21 @@ public static partial class Scenes
 		Node(root, "Btn_Pet_Book_Base", typeof(UISprite));
 	}
 
-	// a relic of the relic list: its selection frame is found by name
+	// a relic of the relic list: its selection frame is found by name; a press selects it (the panel presses the first on opening)
 	static void RelicItem(GameObject root)
 	{
 		root.AddComponent<DRShowRelicList>();
-		Node(root, "Btn_Relic_Select");
+		Node(root, "Btn_Relic_Select", typeof(UISprite));
+		Node(root, "Btn_Relic_01", typeof(UISprite));
+		RelicPress(root);
+	}
+
+	static void RelicPress(GameObject relic)
+	{
+		relic.AddComponent<BoxCollider>();
+		UIButtonMessage press = relic.AddComponent<UIButtonMessage>();
+		press.functionName = "SetRelic";
+		press.trigger = UIButtonMessage.Trigger.OnPress;
 	}
 
 	// the relic building: the three equip slots, the identify and upgrade buttons, the identify result panel
@@ -237,7 +247,9 @@ public static partial class Scenes
 		GameObject[] slots = new GameObject[3];
 		for (int i = 0; i < 3; i++)
 		{
-			slots[i] = Node(relic.Relic_Panel, "RelicEquipSlot" + (i + 1), typeof(BoxCollider), typeof(DRShowRelicList));
+			slots[i] = Node(relic.Relic_Panel, "RelicEquipSlot" + (i + 1), typeof(DRShowRelicList));
+			RelicPress(slots[i]);
+			Node(slots[i], "Btn_Relic_Select");
 			Node(slots[i], "Btn_Relic_Empty");
 			Node(slots[i], "Btn_Relic_Eqip/Btn_Relic_01", typeof(UISprite)).transform.parent.gameObject.SetActive(false);
 			Node(slots[i], "Btn_Relic_Lock").SetActive(false);
@@ -251,6 +263,13 @@ public static partial class Scenes
 		relic.RelicAdvUpgradeBtn = Node(relic.Relic_Panel, "RelicAdvUpgradeBtn", typeof(BoxCollider), typeof(UIButton));
 		relic.Btn_Equip = Node(relic.Relic_Panel, "Btn_Equip", typeof(BoxCollider));
 		relic.Upgrade_Start_FX = Node(relic.Relic_Panel, "Upgrade_Start_FX", typeof(Animation));
+		// hidden until used: the upgrade side, its effects, the slot unlock notes and the tooltips
+		foreach (string hidden in new[] { "Relic_UpgradeObject", "Upgrade_Success_FX", "Upgrade_Fail_FX", "Upgrade_End_Object", "Popup_Msg_Panel", "Note_Buynow", "Note_Open_label", "Note_Done", "ToolTip1", "ToolTip2", "ToolTip3" })
+		{
+			GameObject part = Node(relic.Relic_Panel, hidden);
+			part.SetActive(false);
+			typeof(DRClickRelic).GetField(hidden).SetValue(relic, part);
+		}
 
 		// the identify answer darkens the popup and offers its cancel button
 		state.Main_UI_Popup_Panel = Node(state.gameObject, "Main_UI_Popup_Panel");

@@ -270,4 +270,120 @@ public class LobbyTests
 		Assert.Equal(40101, Equipped().m_iRelicIndex1);
 		Assert.Equal(0, Equipped().m_iRelicIndex2);
 	}
+
+	static DRRelicListData Relic(int index)
+	{
+		return DRGameMgr.instance.relicTableData[index];
+	}
+
+	[Fact]
+	public void RelicsAreIdentifiedEquippedUpgradedAndASlotUnlocked()
+	{
+		Session.Lobby();
+		Session.Send("BLD_Relic", "Open");
+		Host.RunFrames(15);
+		int points = Member().m_iRelicPoint, stones = Member().m_iDrillStone;
+		Session.Send("BLD_Relic", "DoIndentifyRelic");
+		Host.RunFrames(60);
+		Assert.StartsWith("获得 ", Popup());
+		Session.Send("DRMainUIStateMgr", "ClickPopupOk");
+		Session.Send("BLD_Relic", "ReIndentifyRelic");
+		Host.RunFrames(60);
+		Assert.StartsWith("获得 ", Popup());
+		Session.Send("DRMainUIStateMgr", "ClickPopupOk");
+		Assert.Equal(points - 2, Member().m_iRelicPoint);
+		Assert.Equal(stones, Member().m_iDrillStone);
+
+		Session.Send("BLD_Relic", "AdvancedIndentifyRelic");
+		Host.RunFrames(60);
+		int first = Items().m_RelicItems[0].m_iItemIndex;
+		Assert.Equal("获得宝物 " + Relic(first).Name + "！", Popup());
+		Assert.Equal(1, Relic(first).Level);
+		Assert.Equal(stones - 10, Member().m_iDrillStone);
+		Assert.Equal((points - 3).ToString(), Session.Find<DRClickRelic>().RelicCountLabel.text);
+		// a relic of a family already held raises that one's level instead of adding one
+		for (int i = 0; i < 20 && Items().m_RelicItems.Length < 2; i++)
+		{
+			Session.Send("DRMainUIStateMgr", "ClickPopupOk");
+			Session.Send("BLD_Relic", "AdvancedIndentifyRelic");
+			Host.RunFrames(60);
+		}
+		Session.Send("DRMainUIStateMgr", "ClickPopupOk");
+		first = Items().m_RelicItems[0].m_iItemIndex;
+		int second = Items().m_RelicItems[1].m_iItemIndex;
+
+		Session.Send("RelicListParent/" + first, "OnPress", "true");
+		Assert.True(Session.Active("Btn_Equip"));
+		Session.Send("BLD_Relic", "OnEquip");
+		Assert.Equal(first, Equipped().m_iRelicIndex1);
+		Assert.True(Session.Active("Btn_Unequip"));
+		Session.Send("BLD_Relic", "OnUnequip");
+		Assert.Equal(0, Equipped().m_iRelicIndex1);
+		Assert.Equal("宝物已卸下。", Popup());
+		Session.Send("BLD_Relic", "OnEquip");
+		Assert.Equal(first, Equipped().m_iRelicIndex1);
+
+		// the second slot is locked: the equip offers its unlock, bought with drill stones
+		stones = Member().m_iDrillStone;
+		Session.Send("RelicListParent/" + second, "OnPress", "true");
+		Session.Send("BLD_Relic", "OnEquip");
+		Assert.Equal(0, Equipped().m_iRelicIndex2);
+		Session.Send("BLD_Relic", "UnlockDrillStoneClick");
+		Assert.Equal(1, Equipped().m_bIsUnlockRelic2);
+		Assert.Equal(stones - Session.Find<DRClickRelic>().RelicSlotTable[2].dr_price, Member().m_iDrillStone);
+		Session.Send("BLD_Relic", "OnEquip");
+		Assert.Equal(second, Equipped().m_iRelicIndex2);
+
+		// drill stones always raise the level; gold by the next level's ratio, its price paid either way
+		Session.Send("BLD_Relic", "PanelChangeRelicUpgrade");
+		Host.RunFrames(60);
+		Assert.True(Session.Active("Relic_UpgradeObject"));
+		Session.Send("RelicListParent/" + first, "OnPress", "true");
+		stones = Member().m_iDrillStone;
+		Session.Send("BLD_Relic", "AdvancedUpgradeRelic");
+		Host.RunFrames(60);
+		Assert.Equal(stones - Relic(first + 1).upgrade_drprice, Member().m_iDrillStone);
+		Assert.Contains(Items().m_RelicItems, item => item.m_iItemIndex == first + 1);
+		Assert.Equal(first + 1, Equipped().m_iRelicIndex1);
+		int gold = Member().m_iGOLD;
+		Session.Send("BLD_Relic", "UpgradeRelic");
+		Host.RunFrames(60);
+		Assert.Equal(gold - Relic(first + 2).upgrade_goldprice, Member().m_iGOLD);
+		bool raised = Array.Exists(Items().m_RelicItems, item => item.m_iItemIndex == first + 2);
+		Assert.True(Session.Active(raised ? "Upgrade_Success_FX" : "Upgrade_Fail_FX"));
+	}
+
+	// no drill stones for the advanced identify, no gold for a slot, a second relic of the same gold ability
+	[Fact]
+	public void RelicIdentifyAndSlotsAreCheckedAgainstTheGoodsHeldAndAGoldAbilityIsNotDoubled()
+	{
+		Session.Lobby();
+		Session.Send("BLD_Relic", "Open");
+		Host.RunFrames(15);
+		Member().m_iGOLD = 0;
+		Member().m_iDrillStone = 0;
+		DRDataStorageMgr.instance.SetMemberInfo(Member());
+		int points = Member().m_iRelicPoint;
+		Session.Send("BLD_Relic", "AdvancedIndentifyRelic");
+		Assert.Equal("珠子不足。", Popup());
+		Host.RunFrames(60);
+		Assert.Equal(points, Member().m_iRelicPoint);
+		Assert.Null(Items().m_RelicItems);
+
+		Equipped().m_iRelicIndex1 = 40101;
+		Session.Send("BLD_Relic", "OnEquip");
+		Session.Send("BLD_Relic", "UnlockGoldClick");
+		Host.RunFrames(30);
+		Assert.Equal("金币不足。", Popup());
+		Assert.Equal(0, Equipped().m_bIsUnlockRelic2);
+		Member().m_iGOLD = 100000;
+		Session.Send("BLD_Relic", "UnlockGoldClick");
+		Assert.Equal(1, Equipped().m_bIsUnlockRelic2);
+		Assert.Equal(100000 - Session.Find<DRClickRelic>().RelicSlotTable[2].gold_price, Member().m_iGOLD);
+
+		Session.Send("RelicListParent/40201", "OnPress", "true");
+		Session.Send("BLD_Relic", "OnEquip");
+		Assert.Equal("不能装备相同能力的宝物。", Popup());
+		Assert.Equal(0, Equipped().m_iRelicIndex2);
+	}
 }

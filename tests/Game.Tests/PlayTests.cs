@@ -43,7 +43,8 @@ public class PlayTests
 		Assert.True(Session.Active("Friend_Invite_Bg"), "no friend to list: the panel invites instead");
 
 		Session.Send("DRClickOpenMission", "starGame");
-		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "test_play" && DRGameMgr.instance.IsPlay(), 900));
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "test_play", 600));
+		Assert.True(Host.RunUntil(() => DRGameMgr.instance.IsPlay() && DRGameMgr.instance.GetPlayer().transform.position.z <= -9.5f, 300), "the game runs");
 		DRTagPlayMgr tag = DRTagPlayMgr.instance;
 		Assert.Null(tag.GetFriendPlayer());
 		Session.Send("DRTagPlayMgr", "StartTagPlay");
