@@ -16,8 +16,8 @@ public static partial class Scenes
 
 	static partial void RegisterPlay()
 	{
-		Host.RegisterLevel("loading_to_gameplay", () => new GameObject("DRLoadingToGameplay").AddComponent<DRLoadingToGameplay>());
-		Host.RegisterLevel("loading_to_mainmenu", () => new GameObject("DRLoadingToMainmenu").AddComponent<DRLoadingToMainmenu>());
+		Host.RegisterLevel("loading_to_gameplay", () => new GameObject("DRLoadingScene").AddComponent<DRLoadingScene>().NextLevel = "test_play");
+		Host.RegisterLevel("loading_to_mainmenu", () => new GameObject("DRLoadingScene").AddComponent<DRLoadingScene>().NextLevel = "Main_Secne");
 		Host.RegisterLevel("test_play", () => PlayScene("test_play"));
 
 		// level_{shuffle}_{map}: one shuffle (ClientCommon 100 levelshufflecount 1), levelcount maps, then lastlevelname

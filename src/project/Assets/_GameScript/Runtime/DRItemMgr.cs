@@ -509,7 +509,7 @@ public class DRItemMgr : MonoBehaviour {
 		DREnemyMgr.instance.SetAllEnemyState(DREnemy.DRENEMY_STATE.DRENEMY_STATE_NORMAL);
 	}
 
-	void SetExplosion (int row, int column, int rad, bool bGetMineral)
+	public void SetExplosion (int row, int column, int rad, bool bGetMineral)
 	{
 		startRow = row;
 		startColumn	= column;
@@ -519,7 +519,7 @@ public class DRItemMgr : MonoBehaviour {
 
 
 
-	IEnumerator coDynamiteExecute ()
+	public IEnumerator coDynamiteExecute ()
 	{
         DRSoundMgr.instance.PlaySFX(DRSoundMgr.instance.SFX_ItemDynamite, true, true);
 

@@ -2,11 +2,12 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-// loading_to_mainmenu 씬: 로딩 팁을 하나 보여주고 Main_Secne 로 넘어간다
-public class DRLoadingToMainmenu : MonoBehaviour
+// loading_to_gameplay / loading_to_mainmenu 씬: 로딩 팁을 하나 보여주고 NextLevel 로 넘어간다
+public class DRLoadingScene : MonoBehaviour
 {
 	public UILabel ToolTipLabel;
 	public float LoadingTime = 1.0f;
+	public string NextLevel;
 
 	IEnumerator Start()
 	{
@@ -25,6 +26,6 @@ public class DRLoadingToMainmenu : MonoBehaviour
 
 		yield return new WaitForSeconds(LoadingTime);
 
-		Application.LoadLevel("Main_Secne");
+		Application.LoadLevel(NextLevel);
 	}
 }
