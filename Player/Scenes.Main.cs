@@ -32,7 +32,12 @@ public static partial class Scenes
 			DRGameMgr game = mgr.AddComponent<DRGameMgr>();
 			game.BGMSound = Node(mgr, "BGMSound", typeof(AudioSource));
 			game.cuttonCallObj = Node(mgr, "cuttonCallObj", typeof(Animation));
-			new GameObject("DRMainUIControl").AddComponent<DRMainUIControl>();
+			DRMainUIControl ui = new GameObject("DRMainUIControl").AddComponent<DRMainUIControl>();
+			ui.Main_BasePanel = Panel<BasePanelControl>(ui.gameObject, "Main_BasePanel");
+			ui.Main_Pet_ChoiceABSPanel = Panel<BasePanelControl>(ui.gameObject, "Main_Pet_ChoiceABSPanel");
+			ui.RankingUserInfoPanel = Panel<BasePanelControl>(ui.gameObject, "RankingUserInfoPanel");
+			ui.StorePanel = Panel<BasePanelControl>(ui.gameObject, "StorePanel");
+			ui.Main_SettingPanel = Panel<DRSetting>(ui.gameObject, "Main_SettingPanel");
 			new GameObject("DRUpgradeMgr").AddComponent<DRUpgradeMgr>();
 			new GameObject("DRClickOpenMission").AddComponent<DRClickOpenMission>();
 			new GameObject("DRGameQuit").AddComponent<DRGameQuit>().gameObject.AddComponent<DRGameQuitMgr>();
@@ -287,6 +292,14 @@ public static partial class Scenes
 	}
 
 	// the object at path ("a/b/c") under parent, made where the scene has none yet, with the components the code takes from it
+	// a panel that slides in and out with its target's animation
+	static T Panel<T>(GameObject parent, string name) where T : BasePanelControl
+	{
+		T panel = Node(parent, name, typeof(T)).GetComponent<T>();
+		panel.TargetObject = Node(panel.gameObject, "TargetObject", typeof(Animation));
+		return panel;
+	}
+
 	static GameObject Node(GameObject parent, string path, params Type[] components)
 	{
 		Transform node = parent.transform;
