@@ -58,7 +58,7 @@ public static partial class Scenes
 	static void Face(GameObject root)
 	{
 		DRPlayerFace face = root.AddComponent<DRPlayerFace>();
-		face.faceObj = Child(root, "faceObj");
+		face.faceObj = Node(root, "faceObj");
 		Textured(face.faceObj);
 	}
 
@@ -86,26 +86,10 @@ public static partial class Scenes
 		root.AddComponent<BoxCollider>().isTrigger = true;
 	}
 
-	static GameObject Child(GameObject parent, string path)
-	{
-		Transform node = parent.transform;
-		foreach (string name in path.Split('/'))
-		{
-			Transform next = node.FindChild(name);
-			if (next == null)
-			{
-				next = new GameObject(name).transform;
-				next.parent = node;
-			}
-			node = next;
-		}
-		return node.gameObject;
-	}
-
 	// a child the code plays an animation on
 	static GameObject Animated(GameObject parent, string path)
 	{
-		GameObject child = Child(parent, path);
+		GameObject child = Node(parent, path);
 		child.AddComponent<Animation>();
 		return child;
 	}
@@ -118,7 +102,7 @@ public static partial class Scenes
 
 	static T Add<T>(GameObject parent, string path) where T : Component
 	{
-		return Child(parent, path).AddComponent<T>();
+		return Node(parent, path).AddComponent<T>();
 	}
 
 	// test_play: the managers of a game, the play UI, the camera and the steering input; the map comes additively
@@ -127,9 +111,9 @@ public static partial class Scenes
 		GameObject mgr = new GameObject("DRGameMgr");
 		DRGameMgr game = mgr.AddComponent<DRGameMgr>();
 		game.mainPlaySceneName = mainPlaySceneName;
-		game.BGMSound = Child(mgr, "BGMSound");
+		game.BGMSound = Node(mgr, "BGMSound");
 		game.BGMSound.AddComponent<AudioSource>();
-		game.cuttonCallObj = Child(mgr, "cuttonCallObj");
+		game.cuttonCallObj = Node(mgr, "cuttonCallObj");
 		game.cuttonCallObj.AddComponent<Animation>();
 		game.stoneHPBarObj = Add<UISprite>(mgr, "stoneHPBarObj");
 		game.stoneHPBarObj.gameObject.AddComponent<Animation>();
@@ -137,17 +121,17 @@ public static partial class Scenes
 		game.stoneHPBar2Obj.gameObject.AddComponent<Animation>();
 		game.O2HPDecreaseSprite = Add<UISprite>(mgr, "O2HPDecreaseSprite");
 		game.O2HPDecreaseSprite.gameObject.AddComponent<Animation>();
-		game.RevivalBtnObj = Child(mgr, "RevivalBtnObj");
+		game.RevivalBtnObj = Node(mgr, "RevivalBtnObj");
 		game.RevivalBtnObj.AddComponent<BoxCollider>();
 		game.RevivialitemBuyUI = Add<DRRevivalItemBuyUI>(mgr, "RevivialitemBuyUI");
 		game.RevivalUIObj = game.RevivialitemBuyUI.gameObject;
 		game.RevivalUIObj.SetActive(false);
 
 		// the oxygen points down the shaft: a refill every 40 m
-		game.OxygenPointObjs = Child(mgr, "OxygenPointObjs");
+		game.OxygenPointObjs = Node(mgr, "OxygenPointObjs");
 		for (int meter = 40; meter < 750; meter += 40)
 		{
-			GameObject point = Child(game.OxygenPointObjs, "Oxygenpoint_" + meter);
+			GameObject point = Node(game.OxygenPointObjs, "Oxygenpoint_" + meter);
 			point.tag = "Oxygenpoint";
 			point.transform.position = new Vector3(6.5f, 0f, -meter - 0.5f);
 			DROxygenPoint oxygen = point.AddComponent<DROxygenPoint>();
@@ -169,26 +153,26 @@ public static partial class Scenes
 
 		foreach (string side in new[] { "InputLeft", "InputRight" })
 		{
-			GameObject input = Child(ui, "Camera/" + side);
+			GameObject input = Node(ui, "Camera/" + side);
 			input.AddComponent<BoxCollider>();
 			input.AddComponent<DRControllerInput>().moveDir = side == "InputLeft" ? DRPlayer.DRMoveDir.DRMOVE_LEFT : DRPlayer.DRMoveDir.DRMOVE_RIGHT;
 		}
 
 		DRControllerMgr controller = new GameObject("DRControllerMgr").AddComponent<DRControllerMgr>();
-		controller.ControllerLeftObj = Child(controller.gameObject, "ControllerLeftObj");
-		Child(controller.ControllerLeftObj, "Controller_Left_Sprite/BTN_FX");
-		controller.ControllerRightObj = Child(controller.gameObject, "ControllerRightObj");
-		Child(controller.ControllerRightObj, "Controller_Right_Sprite/BTN_FX");
+		controller.ControllerLeftObj = Node(controller.gameObject, "ControllerLeftObj");
+		Node(controller.ControllerLeftObj, "Controller_Left_Sprite/BTN_FX");
+		controller.ControllerRightObj = Node(controller.gameObject, "ControllerRightObj");
+		Node(controller.ControllerRightObj, "Controller_Right_Sprite/BTN_FX");
 
 		DRClickPause pause = new GameObject("DRClickPause").AddComponent<DRClickPause>();
-		pause.ShowCountObj = Child(pause.gameObject, "ShowCountObj");
+		pause.ShowCountObj = Node(pause.gameObject, "ShowCountObj");
 		foreach (string count in new[] { "1", "2", "3", "go" })
-			Child(pause.ShowCountObj, count).AddComponent<Animation>();
-		pause.UIPauseCollider = Child(pause.gameObject, "UIPauseCollider").AddComponent<BoxCollider>();
-		pause.item1_Sprite = Child(pause.gameObject, "item1_Sprite").AddComponent<BoxCollider>();
+			Node(pause.ShowCountObj, count).AddComponent<Animation>();
+		pause.UIPauseCollider = Node(pause.gameObject, "UIPauseCollider").AddComponent<BoxCollider>();
+		pause.item1_Sprite = Node(pause.gameObject, "item1_Sprite").AddComponent<BoxCollider>();
 
 		DRMineralMgr minerals = new GameObject("DRMineralMgr").AddComponent<DRMineralMgr>();
-		minerals.comboAnim = Child(minerals.gameObject, "comboAnim");
+		minerals.comboAnim = Node(minerals.gameObject, "comboAnim");
 		minerals.comboAnim.AddComponent<Animation>();
 
 		// fever: one fever map with its mineral map, 350 x 21 at x + 200
@@ -204,17 +188,17 @@ public static partial class Scenes
 
 		DREffectMgr effects = new GameObject("DREffectMgr").AddComponent<DREffectMgr>();
 		effects.gettingMineral = new Transform[4];
-		effects.Damage_O2_Fx = Child(effects.gameObject, "UI/Fx/Damage_O2_Fx");
-		Child(effects.gameObject, "UI/Fx/Damage_HP_FX/HP_FinishTime_Circle");
-		Child(effects.gameObject, "UI/Fx/Get_HP_FX");
-		Child(effects.gameObject, "UI/Fx/Get_O2_FX");
+		effects.Damage_O2_Fx = Node(effects.gameObject, "UI/Fx/Damage_O2_Fx");
+		Node(effects.gameObject, "UI/Fx/Damage_HP_FX/HP_FinishTime_Circle");
+		Node(effects.gameObject, "UI/Fx/Get_HP_FX");
+		Node(effects.gameObject, "UI/Fx/Get_O2_FX");
 		Add<UISprite>(effects.gameObject, "UI/HP_Oxygen/HPbar/HPbar_Sprite");
 		Add<UISprite>(effects.gameObject, "UI/HP_Oxygen/OXbar/OXbar_Sprite");
-		effects.StartFeverEffect = Child(effects.gameObject, "StartFeverEffect");
+		effects.StartFeverEffect = Node(effects.gameObject, "StartFeverEffect");
 		effects.StartFeverEffect.AddComponent<ParticleSystem>();
-		effects.nitroEffect1 = Child(effects.gameObject, "nitroEffect1");
+		effects.nitroEffect1 = Node(effects.gameObject, "nitroEffect1");
 		effects.nitroEffect1.AddComponent<ParticleSystem>();
-		effects.nitroEffect2 = Child(effects.gameObject, "nitroEffect2");
+		effects.nitroEffect2 = Node(effects.gameObject, "nitroEffect2");
 		effects.nitroEffect2.AddComponent<ParticleSystem>();
 		effects.PetFuncCutScene = Animated(effects.gameObject, "PetFuncCutScene");
 		Textured(effects.PetFuncCutScene);
@@ -226,22 +210,22 @@ public static partial class Scenes
 		items.ItemSlot = new UISprite[7];
 		items.mainItemSlot = Add<UISprite>(items.gameObject, "ItemSlot/mainItemSlot");
 		items.mainItemSlot.gameObject.AddComponent<UISpriteAnimation>();
-		Child(items.gameObject, "ItemSlot/Jun_ItemFX_main");
+		Node(items.gameObject, "ItemSlot/Jun_ItemFX_main");
 		items.subItemSlot = Add<UISprite>(items.gameObject, "SubSlot/subItemSlot");
 		items.subItemSlot.gameObject.AddComponent<UISpriteAnimation>();
-		Child(items.gameObject, "SubSlot/Jun_ItemFX_Sub");
-		items.ItemExecuteEffect = Child(items.gameObject, "ItemExecuteEffect");
+		Node(items.gameObject, "SubSlot/Jun_ItemFX_Sub");
+		items.ItemExecuteEffect = Node(items.gameObject, "ItemExecuteEffect");
 		items.ItemExecuteEffect.AddComponent<ParticleSystem>();
 
 		DRAvatarBreakMgr avatars = new GameObject("DRAvatarBreakMgr").AddComponent<DRAvatarBreakMgr>();
-		avatars.avatarTileObject = Child(avatars.gameObject, "avatarTileObject");
+		avatars.avatarTileObject = Node(avatars.gameObject, "avatarTileObject");
 		avatars.avatarTileObject.SetActive(false);
 		Stone(avatars.avatarTileObject, 51);
 
 		new GameObject("DRPetFuncMgr").AddComponent<DRPetFuncMgr>();
 		new GameObject("DRTileEraseMgr").AddComponent<DRTileEraseMgr>();
 		DRTagPlayMgr tagPlay = new GameObject("DRTagPlayMgr").AddComponent<DRTagPlayMgr>();
-		tagPlay.tagPlayButton = Child(tagPlay.gameObject, "tagPlayButton");
+		tagPlay.tagPlayButton = Node(tagPlay.gameObject, "tagPlayButton");
 		tagPlay.tagPlayButton.AddComponent<BoxCollider>();
 		tagPlay.tagPlayButton.AddComponent<Animation>();
 		tagPlay.tagPlayEffect = Animated(tagPlay.gameObject, "tagPlayEffect");

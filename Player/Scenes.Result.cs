@@ -37,7 +37,7 @@ public static partial class Scenes
 	// an object the scene holds hidden until the code shows it
 	static GameObject Hidden(GameObject parent, string path)
 	{
-		GameObject go = Child(parent, path);
+		GameObject go = Node(parent, path);
 		go.SetActive(false);
 		return go;
 	}
@@ -48,18 +48,18 @@ public static partial class Scenes
 		GameObject mgr = new GameObject("DRGameMgr");
 		DRGameMgr game = mgr.AddComponent<DRGameMgr>();
 		game.mainPlaySceneName = "test_play";
-		game.BGMSound = Child(mgr, "BGMSound");
+		game.BGMSound = Node(mgr, "BGMSound");
 		game.BGMSound.AddComponent<AudioSource>();
-		game.cuttonCallObj = Child(mgr, "cuttonCallObj");
+		game.cuttonCallObj = Node(mgr, "cuttonCallObj");
 		game.cuttonCallObj.AddComponent<Animation>();
 
 		GameObject root = new GameObject("DRResultUIInfo");
 		DRResultUIInfo result = root.AddComponent<DRResultUIInfo>();
-		result.Score_Sprite = Child(root, "Score_Sprite");
+		result.Score_Sprite = Node(root, "Score_Sprite");
 		foreach (string digit in new[] { "Sprite1", "Sprite2", "Sprite01", "Sprite02", "Sprite03", "Sprite04", "Sprite05", "Sprite06", "Sprite07", "Sprite08" })
 			Hidden(result.Score_Sprite, digit).AddComponent<UISprite>();
-		result.ResultGold = Child(root, "ResultGold");
-		result.ResultEXP = Child(root, "ResultEXP");
+		result.ResultGold = Node(root, "ResultGold");
+		result.ResultEXP = Node(root, "ResultEXP");
 		for (int i = 1; i <= 5; i++)
 		{
 			Hidden(result.ResultGold, "Jun_Result_Gold_0" + i);
@@ -68,10 +68,10 @@ public static partial class Scenes
 		Hidden(result.ResultGold, "Result_Plus");
 		Hidden(result.ResultEXP, "Result_Plus");
 		// the model spots hold their stand (child 0); the model comes in as child 1
-		result.characterPos = Child(root, "characterPos");
-		Child(result.characterPos, "Stand");
-		result.petPos = Child(root, "petPos");
-		Child(result.petPos, "Stand");
+		result.characterPos = Node(root, "characterPos");
+		Node(result.characterPos, "Stand");
+		result.petPos = Node(root, "petPos");
+		Node(result.petPos, "Stand");
 
 		result.Noti_Popup_Panel = Hidden(root, "Noti_Popup_Panel");
 		result.Noti_Popup_Panel.AddComponent<DRPopupInfo>();
@@ -103,11 +103,11 @@ public static partial class Scenes
 		Transform inputs = GameObject.Find("Play_UI").transform.FindChild("Camera");
 		tutorial.InputLeft = inputs.FindChild("InputLeft").gameObject;
 		tutorial.InputRight = inputs.FindChild("InputRight").gameObject;
-		tutorial.InputItem = Child(tutorial.gameObject, "InputItem");
+		tutorial.InputItem = Node(tutorial.gameObject, "InputItem");
 		tutorial.InputItem.AddComponent<BoxCollider>();
-		tutorial.InputCollider = Child(tutorial.gameObject, "InputCollider");
+		tutorial.InputCollider = Node(tutorial.gameObject, "InputCollider");
 		tutorial.InputCollider.AddComponent<BoxCollider>();
-		tutorial.MainItemSlot_icon = Child(tutorial.gameObject, "MainItemSlot_icon");
+		tutorial.MainItemSlot_icon = Node(tutorial.gameObject, "MainItemSlot_icon");
 		tutorial.MainItemSlot_icon.AddComponent<BoxCollider>();
 		tutorial.Tutorial_Lighty = Hidden(tutorial.gameObject, "Tutorial_Lighty");
 		tutorial.Tutorial_Lighty.AddComponent<Animation>();
@@ -126,7 +126,7 @@ public static partial class Scenes
 		tutorial.Text_Label_start = Hidden(tutorial.Tutorial_Talkbubble, "Text_Label_start");
 		tutorial.Text_Label_start.AddComponent<UILabel>();
 		tutorial.Btn_YorN = Hidden(tutorial.Tutorial_Talkbubble, "Btn_YorN");
-		tutorial.Tutorial_Lighty_Eye = Child(tutorial.Tutorial_Lighty, "Tutorial_Lighty_Eye");
+		tutorial.Tutorial_Lighty_Eye = Node(tutorial.Tutorial_Lighty, "Tutorial_Lighty_Eye");
 		tutorial.obj_Pause = Hidden(tutorial.gameObject, "obj_Pause");
 		tutorial.TutorialClickScreen = Hidden(tutorial.gameObject, "TutorialClickScreen");
 
