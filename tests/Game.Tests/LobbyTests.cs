@@ -328,6 +328,7 @@ public class LobbyTests
 		Session.Send("RelicListParent/" + second, "OnPress", "true");
 		Session.Send("BLD_Relic", "OnEquip");
 		Assert.Equal(0, Equipped().m_iRelicIndex2);
+		Assert.True(Session.Active("Popup_Msg_Panel") && Session.Active("Note_Buynow"), "the relic building asks to unlock the slot");
 		Session.Send("BLD_Relic", "UnlockDrillStoneClick");
 		Assert.Equal(1, Equipped().m_bIsUnlockRelic2);
 		Assert.Equal(stones - Session.Find<DRClickRelic>().RelicSlotTable[2].dr_price, Member().m_iDrillStone);

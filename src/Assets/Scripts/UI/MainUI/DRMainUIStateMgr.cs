@@ -658,13 +658,15 @@ public class DRMainUIStateMgr : MonoBehaviour {
 		case PopupState.Relic_Identify:					msg = "正在鉴定宝物..."; break;
 		case PopupState.Relic_Unequip:					msg = "宝物已卸下。"; break;
 		case PopupState.Relic_Unlock:
-			msg = string.Format("是否花费{0:#,0}金币解锁第{1}个宝物栏？", BLD_Relic.GetComponent<DRClickRelic>().RelicSlotTable[(int)number].gold_price, number);
-			isQuestion = true;
-			break;
 		case PopupState.Relic_ButItNow:
-			msg = string.Format("是否花费{0}个珠子立即解锁第{1}个宝物栏？", BLD_Relic.GetComponent<DRClickRelic>().RelicSlotTable[(int)number].dr_price, number);
-			isQuestion = true;
-			break;
+			// 보물 슬롯 해제는 보물 건물의 팝업에서 묻는다 (그 버튼이 UnlockGoldClick / UnlockDrillStoneClick)
+			DRClickRelic relic = BLD_Relic.GetComponent<DRClickRelic>();
+			relic.Popup_Msg_Panel.SetActive(true);
+			relic.PopupMsg_Black_BG_Sprite.SetActive(true);
+			relic.Note_Open_label.SetActive(state == PopupState.Relic_Unlock);
+			relic.Note_Buynow.SetActive(state == PopupState.Relic_ButItNow);
+			relic.Note_Done.SetActive(false);
+			return;
 		case PopupState.Relic_DontHave:					msg = "没有宝物。"; break;
 		case PopupState.Relic_Same_Abil_Error:			msg = "不能装备相同能力的宝物。"; break;
 		case PopupState.NotEnoughRelic_Error:			msg = "宝物罐不足。"; break;
@@ -809,12 +811,6 @@ public class DRMainUIStateMgr : MonoBehaviour {
 			break;
 		case PopupState.Pet_DirectBuy:
 			DRNetworkMgr.instance.SEND_PACKET_CG_GAME_PET_UPGRADE_SYN(number);
-			break;
-		case PopupState.Relic_Unlock:
-			BLD_Relic.GetComponent<DRClickRelic>().UnlockGoldClick();
-			break;
-		case PopupState.Relic_ButItNow:
-			BLD_Relic.GetComponent<DRClickRelic>().UnlockDrillStoneClick();
 			break;
 		case PopupState.CouponInput:
 			(FindObjectOfType(typeof(DRClickCoupon)) as DRClickCoupon).SendCheckCoupon();
