@@ -177,10 +177,12 @@ public class GameServer
 				}
 			}
 
-			if (syn is PACKET_CG_GAME_BOOSTER_BUY_SYN && account != null)
+			bool paid = account == null || Charge(account, syn, ack);
+
+			if (syn is PACKET_CG_GAME_BOOSTER_BUY_SYN && account != null && paid)
 				((PACKET_CG_GAME_BOOSTER_BUY_ACK)ack).m_MemberItemInfo = Bought(account, ((PACKET_CG_GAME_BOOSTER_BUY_SYN)syn).m_iItemIndex);
 
-			if (account != null)
+			if (account != null && paid)
 				Units(account, syn, ack);
 
 			if (syn is PACKET_CG_AUTH_WITHDRAW_SYN)
@@ -247,6 +249,66 @@ public class GameServer
 		score.m_CharacterIndex = account.m_ItemEquipInfo.m_iCharIndex;
 		score.m_PetIndex = account.m_ItemEquipInfo.m_iPetIndex;
 		return score;
+	}
+
+	// what a request the lobby sells costs, priced by the table rows the client reads (a negative price is what the bank
+	// gives): the member's record pays and the answer carries it; a record that can't pay gets a failed answer, and nothing changes
+	static bool Charge(Account account, PACKET_BASE syn, PACKET_BASE ack)
+	{
+		int gold = 0, stones = 0, tickets = 0;
+		XElement row;
+		if (syn is PACKET_CG_GAME_BOOSTER_BUY_SYN)
+		{
+			row = Row("Item", "index", ((PACKET_CG_GAME_BOOSTER_BUY_SYN)syn).m_iItemIndex);
+			gold = (int)row.Element("gold_price");
+			stones = (int)row.Element("ds_price");
+		}
+		else if (syn is PACKET_CG_GAME_BOOSTER_EFFECT_BUY_SYN)
+		{
+			row = Row("Item", "index", ((PACKET_CG_GAME_BOOSTER_EFFECT_BUY_SYN)syn).m_iItemIndex);
+			if (((PACKET_CG_GAME_BOOSTER_EFFECT_BUY_SYN)syn).m_GoodsType == Common.eGoodsType.eGoodsType_DrillStone)
+				stones = (int)row.Element("ds_price");
+			else
+				gold = (int)row.Element("gold_price");
+		}
+		else if (syn is PACKET_CG_GAME_PET_BUY_SYN)
+			stones = (int)Row("Pet_RndPick", "index", ((PACKET_CG_GAME_PET_BUY_SYN)syn).m_iSummonIndex).Element("ds_price");
+		else if (syn is PACKET_CG_GAME_CHARACTER_UPGRADE_SYN)
+			gold = (int)Row("Character", "Index", (int)Row("Character", "Index", ((PACKET_CG_GAME_CHARACTER_UPGRADE_SYN)syn).m_iCharacterIndex).Element("next_index")).Element("Upg_price");
+		else if (syn is PACKET_CG_GAME_PET_UPGRADE_SYN)
+			gold = (int)Row("Pet", "index", (int)Row("Pet", "index", ((PACKET_CG_GAME_PET_UPGRADE_SYN)syn).m_iPetIndex).Element("next_index")).Element("upg_goldprice");
+		else if (syn is PACKET_CG_GAME_START_GAME_SYN)
+			tickets = 1;
+		else if (syn is PACKET_CG_GAME_BUY_GOLD_FOR_DRILLSTONE_SYN)
+		{
+			row = Row("Bank", "index", ((PACKET_CG_GAME_BUY_GOLD_FOR_DRILLSTONE_SYN)syn).m_BankIndex);
+			stones = (int)row.Element("ds_price");
+			gold = -(int)row.Element("func_v1");
+		}
+		else if (syn is PACKET_CG_GAME_BUY_DRILL_TICKET_FOR_DRILLSTONE_SYN)
+		{
+			row = Row("Bank", "index", ((PACKET_CG_GAME_BUY_DRILL_TICKET_FOR_DRILLSTONE_SYN)syn).m_BankIndex);
+			stones = (int)row.Element("ds_price");
+			tickets = -(int)row.Element("func_v1");
+		}
+		else
+			return true;
+
+		CS_MEMBER_INFO member = account.m_MemberInfo;
+		if (gold > member.m_iGOLD || stones > member.m_iDrillStone || tickets > member.m_iDrillTicket)
+		{
+			((PACKET_CG_GAME_ACK)ack).Result = eGameResult.eGameResult_Failed;
+			return false;
+		}
+		member.m_iGOLD -= gold;
+		member.m_iDrillStone -= stones;
+		member.m_iDrillTicket -= tickets;
+		return true;
+	}
+
+	static XElement Row(string table, string key, int index)
+	{
+		return Rows(table).Find(row => (int)row.Element(key) == index);
 	}
 
 	// a booster bought: one more in the member's stack of it, which the answer carries as its only booster
