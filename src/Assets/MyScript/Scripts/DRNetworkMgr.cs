@@ -510,6 +510,34 @@ public partial class DRNetworkMgr : MonoBehaviour
 			return true;
 		}
 
+		public bool SEND_PACKET_CG_GAME_BUY_GOLD_FOR_DRILLSTONE_SYN(int i_bankIndex)
+		{
+			Common.Packet.PACKET_CG_GAME_BUY_GOLD_FOR_DRILLSTONE_SYN packet = new Common.Packet.PACKET_CG_GAME_BUY_GOLD_FOR_DRILLSTONE_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_BankIndex = i_bankIndex;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_BUY_GOLD_FOR_DRILLSTONE_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			return true;
+		}
+
+		public bool SEND_PACKET_CG_GAME_BUY_DRILL_TICKET_FOR_DRILLSTONE_SYN(int i_bankIndex)
+		{
+			Common.Packet.PACKET_CG_GAME_BUY_DRILL_TICKET_FOR_DRILLSTONE_SYN packet = new Common.Packet.PACKET_CG_GAME_BUY_DRILL_TICKET_FOR_DRILLSTONE_SYN();
+			if (packet == null)
+				return false;
+
+			packet.m_AuthSerial = DRDataStorageMgr.instance.AuthKey; //// 인증키	
+			packet.m_UserNo = DRDataStorageMgr.instance.UserNo;
+			packet.m_BankIndex = i_bankIndex;
+
+			this.SendPacket<Common.Packet.PACKET_CG_GAME_BUY_DRILL_TICKET_FOR_DRILLSTONE_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
+			return true;
+		}
+
 		public bool SEND_PACKET_CG_GAME_DIRECT_PURCHASE_INFO_LOAD_SYN()
 		{
 			Common.Packet.PACKET_CG_GAME_DIRECT_PURCHASE_INFO_LOAD_SYN packet = new Common.Packet.PACKET_CG_GAME_DIRECT_PURCHASE_INFO_LOAD_SYN();

@@ -512,15 +512,10 @@ public class DRMainUIStateMgr : MonoBehaviour {
 			return;
 		}
 
-		info.m_iDrillStone -= bank.ds_price;
 		if(isGold)
-			info.m_iGOLD += bank.func_v1;
+			DRNetworkMgr.instance.SEND_PACKET_CG_GAME_BUY_GOLD_FOR_DRILLSTONE_SYN(i_BankIndex);
 		else
-			info.m_iDrillTicket += bank.func_v1;
-		DRDataStorageMgr.instance.SetMemberInfo(info, false, false);
-
-		if(!isGold)
-			ShowDrillTicketAnim(false);
+			DRNetworkMgr.instance.SEND_PACKET_CG_GAME_BUY_DRILL_TICKET_FOR_DRILLSTONE_SYN(i_BankIndex);
 
 		OnPopupMsg(PopupState.DrillStoneBuyComplete);
 	}
