@@ -72,9 +72,9 @@ public class LobbyTests
 		DRBankData set = DRGameMgr.instance.bankTableData[140203];
 		Session.Send("BLD_Bank", "BuyGoldforMarbleSet3");
 		Session.Send("DRMainUIStateMgr", "ClickPopupYes");
-		Assert.Equal(gold + set.func_v1, Member().m_iGOLD);
-		Assert.Equal(stones - set.ds_price, Member().m_iDrillStone);
 		Assert.Equal("购买成功。", Popup());
+		Assert.True(Host.RunUntil(() => Member().m_iGOLD == gold + set.func_v1, 300), "the bank's answer brings the gold");
+		Assert.Equal(stones - set.ds_price, Member().m_iDrillStone);
 	}
 
 	// too little gold or stone, or a full stack: the error popup, and nothing changes or goes to the server
