@@ -62,6 +62,8 @@ public class LobbyTests
 		Session.Send("BLD_Store", "AbilityUpgrade");
 		Assert.Equal(2, Member().m_iHPLevel);
 		Assert.Equal(gold - 1000, Member().m_iGOLD);
+		Host.RunFrames(10);
+		Assert.Equal(string.Format("{0:#,0}", gold - 1000), Session.Find<DRShowMainLabel>().GoldLabel.text);
 	}
 
 	[Fact]
