@@ -328,6 +328,11 @@ public static partial class Scenes
 		ranking.Rank_Child = Node(ranking.gameObject, "Rank_Child", typeof(DRShowMainRankList), typeof(UIDragPanelContents));
 		ranking.invitePanel = new DRClickRanking.InvitePanel();
 		ranking.invitePanel.THIS = Node(ranking.gameObject, "Invite_Panel", typeof(Animation));
+		// its darkened background shows while it is open; its four digits show the member's invite count
+		ranking.invitePanel.Black_BG = Node(ranking.gameObject, "Invite_Black_BG");
+		ranking.invitePanel.Black_BG.SetActive(false);
+		foreach (string digit in new[] { "Num1", "Num2", "Num3", "Num4" })
+			typeof(DRClickRanking.InvitePanel).GetField(digit).SetValue(ranking.invitePanel, Node(ranking.invitePanel.THIS, digit, typeof(UISprite)).GetComponent<UISprite>());
 		// a user's detail panel slides out whenever another panel (the bank, the invite) opens
 		ranking.showUserInfo = new DRClickRanking.Show_User_Info();
 		ranking.showUserInfo.THIS = Node(ranking.gameObject, "Show_User_Info", typeof(Animation));
