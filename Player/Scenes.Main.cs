@@ -430,6 +430,9 @@ public static partial class Scenes
 		state.BLD_Event.Step3 = Node(state.BLD_Event.gameObject, "Step3");
 		state.BLD_Event.Step2.SetActive(false);
 		state.BLD_Event.Step3.SetActive(false);
+		// the roulette's buttons, whose touches it switches off and on between its steps
+		foreach (string button in new[] { "RouletteStartButton", "CancelButton", "BackButton", "RetryButton" })
+			typeof(DRClickEventOpen).GetField(button).SetValue(state.BLD_Event, Node(state.BLD_Event.gameObject, button, typeof(BoxCollider)));
 
 		// the spot offer window, shown by DRPurchaseSpotWindow.Open
 		state.SpotWindow = new GameObject("SpotWindow").AddComponent<DRPurchaseSpotWindow>();
