@@ -40,6 +40,7 @@ public static partial class Scenes
 			ui.Main_SettingPanel = Panel<DRSetting>(ui.gameObject, "Main_SettingPanel");
 			new GameObject("DRUpgradeMgr").AddComponent<DRUpgradeMgr>();
 			new GameObject("DRShowMainLabel").AddComponent<DRShowMainLabel>();
+			new GameObject("DRSendPresentMgr").AddComponent<DRSendPresentMgr>();
 			new GameObject("DRClickOpenMission").AddComponent<DRClickOpenMission>();
 			new GameObject("DRGameQuit").AddComponent<DRGameQuit>().gameObject.AddComponent<DRGameQuitMgr>();
 			new GameObject("DRUIControllMgr").AddComponent<DRUIControllMgr>();
