@@ -356,6 +356,7 @@ public static partial class Scenes
 		gift.Btn_GiftIcon = Node(gift.gameObject, "Btn_GiftIcon", typeof(Animation));
 		gift.Gift_Point = Node(gift.gameObject, "Gift_Point", typeof(Animation));
 		gift.Gift_Select = Node(gift.gameObject, "Gift_Select", typeof(Animation));
+		gift.Gift_done = Node(gift.gameObject, "Gift_done", typeof(Animation));
 		GameObject[] boxes = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{

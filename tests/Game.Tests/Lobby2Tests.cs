@@ -20,6 +20,7 @@ public class Lobby2Tests
 		Assert.False(Session.Find<DRClickRanking>().Rank_Loading_Circle_Panel.activeSelf);
 	}
 
+	// the day's attendance reward (day 1: 20 gift points) fills the member's 100 points to one gift, drawn once
 	[Fact]
 	public void GiftLotteryDrawsOnlyWithAGift()
 	{
@@ -28,7 +29,8 @@ public class Lobby2Tests
 		Assert.Equal("礼品积分不足。", Popup());
 		Session.Send("DRMainUIStateMgr", "ClickPopupOk");
 
-		DRDataStorageMgr.instance.GetMemberInfo().m_iGiftCount = 1;
+		Session.Send("AttendanceRewardSystem", "Close");
+		Host.RunFrames(30);
 		Session.Send("BLD_Gift", "ClickGetGift");
 		Host.RunFrames(30);
 		Assert.Null(Popup());
@@ -36,6 +38,9 @@ public class Lobby2Tests
 		Session.Send("BLD_Gift", "ClickGift1", "Btn_Gift_1");
 		Host.RunFrames(120);
 		Assert.Equal(0, DRDataStorageMgr.instance.GetMemberInfo().m_iGiftCount);
+		Session.Send("BLD_Gift", "CloseGiftDone");
+		Session.Send("BLD_Gift", "ClickGetGift");
+		Assert.Equal("礼品积分不足。", Popup());
 	}
 
 	[Fact]
@@ -84,13 +89,12 @@ public class Lobby2Tests
 		Assert.Equal("0", Session.Find<DRClickMail>().obj_Btn_Message_Number.text);
 		Assert.True(Session.Active("AttendanceReward"), "the attendance board opens at the lobby start");
 		int stones = DRDataStorageMgr.instance.GetMemberInfo().m_iDrillStone;
-		int gold = DRDataStorageMgr.instance.GetMemberInfo().m_iGOLD;
 
 		Session.Send("AttendanceRewardSystem", "Close");
 		Host.RunFrames(30);
 		Assert.False(Session.Active("AttendanceReward"));
 		Assert.Equal(stones + 1, DRDataStorageMgr.instance.GetMemberInfo().m_iDrillStone);
-		Assert.Equal(gold + 1000, DRDataStorageMgr.instance.GetMemberInfo().m_iGOLD);
+		Assert.Equal(1, DRDataStorageMgr.instance.GetMemberInfo().m_iGiftCount);
 
 		// the notices from the event panel; leaving them asks the attendance again, which the same day has nothing to give
 		Session.Send("BLD_Event", "noticeEvent");
