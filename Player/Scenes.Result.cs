@@ -130,8 +130,8 @@ public static partial class Scenes
 		tutorial.obj_Pause = Hidden(tutorial.gameObject, "obj_Pause");
 		tutorial.TutorialClickScreen = Hidden(tutorial.gameObject, "TutorialClickScreen");
 
-		// Lighty's script, one entry a bubble; every bubble after the first lets the game go on by itself,
-		// the first waits for a touch of the screen; past the last one the tutorial goes on to the lobby
+		// Lighty's script, one entry a bubble; the greeting and the last bubble wait for a touch of the screen, every
+		// bubble between lets the game go on by itself; the touch past the last one takes the tutorial on to the lobby
 		int[] script = { 1, 2, 2, 3, 3, 2, 2, 3, 3, 4, 5, 6, 2, 2, 2, 7, 7, 4, 2, 2, 5, 8, 9 };
 		tutorial.tutorialStep = new DRTutorialMgr.TutorialStep[script.Length];
 		for (int i = 0; i < script.Length; i++)
@@ -143,7 +143,7 @@ public static partial class Scenes
 				lightyPosition = DRTutorialMgr.LightyPos.Left,
 				labelSize = DRTutorialMgr.LabelSize.default_label,
 				labelAnimation = i == 0 ? DRTutorialMgr.LableAnimation.appear : DRTutorialMgr.LableAnimation.None,
-				NextStep = i > 0,
+				NextStep = i > 0 && i < script.Length - 1,
 				TutorialObjectiveID = 11,
 				ObjectiveAnimation = i == 0 ? DRTutorialMgr.LableAnimation.appear : DRTutorialMgr.LableAnimation.None,
 			};
