@@ -141,6 +141,17 @@ public class Lobby2Tests
 		Assert.Equal(tickets, DRDataStorageMgr.instance.GetMemberInfo().m_iDrillTicket);
 	}
 
+	// a touch misses a button whose collider the game has switched off: the roulette's cancel while a roulette is chosen
+	[Fact]
+	public void ATouchMissesAButtonWhoseColliderIsOff()
+	{
+		Session.Lobby();
+		Session.Send("BLD_Event", "ClickRoulette1");
+		Assert.StartsWith("no touch", Program.Send(new[] { "send", "CancelButton", "OnClick" }));
+		Session.Send("BLD_Event", "BackEvent");
+		Session.Send("CancelButton", "OnClick");
+	}
+
 	// an achievement done ("Own 3 characters", 1000 gold): its reward is taken once, and the next quest of its line follows
 	[Fact]
 	public void QuestRewardIsTakenOnceAndTheNextQuestFollows()
