@@ -39,6 +39,8 @@ public static partial class Scenes
 			ui.StorePanel = Panel<BasePanelControl>(ui.gameObject, "StorePanel");
 			ui.Main_SettingPanel = Panel<DRSetting>(ui.gameObject, "Main_SettingPanel");
 			new GameObject("DRUpgradeMgr").AddComponent<DRUpgradeMgr>();
+			new GameObject("DRShowMainLabel").AddComponent<DRShowMainLabel>();
+			new GameObject("DRSendPresentMgr").AddComponent<DRSendPresentMgr>();
 			new GameObject("DRClickOpenMission").AddComponent<DRClickOpenMission>();
 			new GameObject("DRGameQuit").AddComponent<DRGameQuit>().gameObject.AddComponent<DRGameQuitMgr>();
 			new GameObject("DRUIControllMgr").AddComponent<DRUIControllMgr>();
@@ -327,6 +329,11 @@ public static partial class Scenes
 		ranking.Rank_Child = Node(ranking.gameObject, "Rank_Child", typeof(DRShowMainRankList), typeof(UIDragPanelContents));
 		ranking.invitePanel = new DRClickRanking.InvitePanel();
 		ranking.invitePanel.THIS = Node(ranking.gameObject, "Invite_Panel", typeof(Animation));
+		// its darkened background shows while it is open; its four digits show the member's invite count
+		ranking.invitePanel.Black_BG = Node(ranking.gameObject, "Invite_Black_BG");
+		ranking.invitePanel.Black_BG.SetActive(false);
+		foreach (string digit in new[] { "Num1", "Num2", "Num3", "Num4" })
+			typeof(DRClickRanking.InvitePanel).GetField(digit).SetValue(ranking.invitePanel, Node(ranking.invitePanel.THIS, digit, typeof(UISprite)).GetComponent<UISprite>());
 		// a user's detail panel slides out whenever another panel (the bank, the invite) opens
 		ranking.showUserInfo = new DRClickRanking.Show_User_Info();
 		ranking.showUserInfo.THIS = Node(ranking.gameObject, "Show_User_Info", typeof(Animation));
@@ -349,6 +356,7 @@ public static partial class Scenes
 		gift.Btn_GiftIcon = Node(gift.gameObject, "Btn_GiftIcon", typeof(Animation));
 		gift.Gift_Point = Node(gift.gameObject, "Gift_Point", typeof(Animation));
 		gift.Gift_Select = Node(gift.gameObject, "Gift_Select", typeof(Animation));
+		gift.Gift_done = Node(gift.gameObject, "Gift_done", typeof(Animation));
 		GameObject[] boxes = new GameObject[5];
 		for (int i = 0; i < 5; i++)
 		{
@@ -424,6 +432,9 @@ public static partial class Scenes
 		state.BLD_Event.Step3 = Node(state.BLD_Event.gameObject, "Step3");
 		state.BLD_Event.Step2.SetActive(false);
 		state.BLD_Event.Step3.SetActive(false);
+		// the roulette's buttons, whose touches it switches off and on between its steps
+		foreach (string button in new[] { "RouletteStartButton", "CancelButton", "BackButton", "RetryButton" })
+			typeof(DRClickEventOpen).GetField(button).SetValue(state.BLD_Event, Node(state.BLD_Event.gameObject, button, typeof(BoxCollider)));
 
 		// the spot offer window, shown by DRPurchaseSpotWindow.Open
 		state.SpotWindow = new GameObject("SpotWindow").AddComponent<DRPurchaseSpotWindow>();
