@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -13,10 +14,11 @@ public class GameServer
 {
 	const BindingFlags InstanceFields = BindingFlags.Public | BindingFlags.Instance;
 
-	// The account the logins made, in the names of the login answers' fields.
+	// The account the logins made, in the names of the login answers' fields, and the member's service number.
 	class Account
 	{
 		public long m_UserNo;
+		public string m_ServiceNo;
 		public int m_iAuthKey;
 		public CS_MEMBER_INFO m_MemberInfo;
 		public CS_MEMBER_ITEM_INFO m_MemberItemInfo;
@@ -30,7 +32,8 @@ public class GameServer
 	HttpListener listener;
 	Thread thread;
 	string wwwRoot;
-	Account account;
+	// every member's account by user number, kept while the stand-in runs
+	readonly Dictionary<long, Account> accounts = new Dictionary<long, Account>();
 	long lastUserNo;
 	readonly Random random = new Random();
 
@@ -148,10 +151,11 @@ public class GameServer
 
 		lock (this)
 		{
+			Account account = Member(syn);
 			if (syn is PACKET_CG_AUTH_LOGIN_SYN || syn is PACKET_CG_AUTH_LOGIN_DEV_SYN)
 			{
 				if (account == null)
-					account = NewAccount();
+					account = NewAccount(syn as PACKET_CG_AUTH_LOGIN_SYN);
 				else
 					account.m_bIsNewAccount = 0;
 
@@ -183,8 +187,8 @@ public class GameServer
 			if (account != null)
 				Units(account, syn, ack);
 
-			if (syn is PACKET_CG_AUTH_WITHDRAW_SYN)
-				account = null;
+			if (syn is PACKET_CG_AUTH_WITHDRAW_SYN && account != null)
+				accounts.Remove(account.m_UserNo);
 		}
 
 		foreach (FieldInfo field in ackType.GetFields(InstanceFields))
@@ -198,10 +202,23 @@ public class GameServer
 		return Encrypter.Serialize(ack);
 	}
 
-	Account NewAccount()
+	// the account of the member who sent the request: the platform login's by its service number, any other by its user number
+	Account Member(PACKET_BASE syn)
+	{
+		if (syn is PACKET_CG_AUTH_LOGIN_SYN)
+			return accounts.Values.FirstOrDefault(held => held.m_ServiceNo == ((PACKET_CG_AUTH_LOGIN_SYN)syn).m_ServiceNo);
+		FieldInfo userNo = syn.GetType().GetField("m_UserNo", InstanceFields);
+		Account found;
+		return userNo != null && accounts.TryGetValue((long)userNo.GetValue(syn), out found) ? found : null;
+	}
+
+	// a new member: the platform login's user under its service number, the dev login's under its user number
+	Account NewAccount(PACKET_CG_AUTH_LOGIN_SYN login)
 	{
 		Account made = new Account();
 		made.m_UserNo = ++lastUserNo;
+		made.m_ServiceNo = login != null ? login.m_ServiceNo : made.m_UserNo.ToString();
+		accounts[made.m_UserNo] = made;
 		made.m_iAuthKey = random.Next(1, int.MaxValue);
 
 		made.m_MemberInfo = new CS_MEMBER_INFO();
@@ -237,12 +254,12 @@ public class GameServer
 		return made;
 	}
 
-	// the requesting member's own line of the rankings, under the member's service number (the dev login's is the user number): no score yet, so no rank
+	// a member's line of the rankings, under the member's service number (the dev login's is the user number): no score yet, so no rank of its own
 	static CS_BEST_SCORE_INFO BestScore(Account account)
 	{
 		CS_BEST_SCORE_INFO score = new CS_BEST_SCORE_INFO();
 		score.m_UserNo = account.m_UserNo;
-		score.m_ServiceNo = account.m_UserNo.ToString();
+		score.m_ServiceNo = account.m_ServiceNo;
 		score.m_Level = account.m_MemberInfo.m_UserLevel;
 		score.m_CharacterIndex = account.m_ItemEquipInfo.m_iCharIndex;
 		score.m_PetIndex = account.m_ItemEquipInfo.m_iPetIndex;
