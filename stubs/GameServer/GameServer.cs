@@ -185,7 +185,10 @@ public class GameServer
 				((PACKET_CG_GAME_BOOSTER_BUY_ACK)ack).m_MemberItemInfo = Bought(account, ((PACKET_CG_GAME_BOOSTER_BUY_SYN)syn).m_iItemIndex);
 
 			if (account != null)
+			{
 				Units(account, syn, ack);
+				Friends(account, syn, ack);
+			}
 
 			if (syn is PACKET_CG_AUTH_WITHDRAW_SYN && account != null)
 				accounts.Remove(account.m_UserNo);
@@ -303,6 +306,45 @@ public class GameServer
 			PACKET_CG_GAME_PET_BUY_ACK bought = (PACKET_CG_GAME_PET_BUY_ACK)ack;
 			bought.m_iPetIndex = pet;
 			bought.m_MemberItemInfo = Answer(Array.Find(items.m_PetItems, item => item.m_iItemIndex == pet) ?? Add(ref items.m_PetItems, pet), true);
+		}
+	}
+
+	// The other members: the friend list holds them, the rankings every member's line by best score (its place is its rank,
+	// which the game keys the total ranking by; a page holds 50); another member's detail and the friend a game starts with
+	// come from that member's account. No game's end reaches the server, so it knows no best score or depth: they stay 0.
+	void Friends(Account account, PACKET_BASE syn, PACKET_BASE ack)
+	{
+		CS_BEST_SCORE_INFO[] lines = accounts.Values.Select(BestScore).OrderByDescending(line => line.m_Score).ThenBy(line => line.m_UserNo).ToArray();
+		for (int i = 0; i < lines.Length; i++)
+			lines[i].m_i64Rank = i + 1;
+
+		Account other;
+		if (syn is PACKET_CG_COMMUNITY_FRIENDS_LIST_LOAD_SYN)
+			((PACKET_CG_COMMUNITY_FRIENDS_LIST_LOAD_ACK)ack).m_MemberInfo = Array.FindAll(lines, line => line.m_UserNo != account.m_UserNo);
+		else if (syn is PACKET_CG_COMMUNITY_REQUEST_FRIENDS_RANKING_SYN)
+			((PACKET_CG_COMMUNITY_REQUEST_FRIENDS_RANKING_ACK)ack).m_FriendsScore = lines;
+		else if (syn is PACKET_CG_SYSTEM_MY_RANKING_LOAD_SYN)
+			((PACKET_CG_SYSTEM_MY_RANKING_LOAD_ACK)ack).m_iTotalCount = lines.Length;
+		else if (syn is PACKET_CG_SYSTEM_TOTAL_RANKING_LOAD_SYN)
+		{
+			PACKET_CG_SYSTEM_TOTAL_RANKING_LOAD_ACK total = (PACKET_CG_SYSTEM_TOTAL_RANKING_LOAD_ACK)ack;
+			total.m_iTotalCount = lines.Length;
+			total.m_PageScore = lines.Skip(Math.Max(0, ((PACKET_CG_SYSTEM_TOTAL_RANKING_LOAD_SYN)syn).m_Page - 1) * 50).Take(50).ToArray();
+		}
+		else if (syn is PACKET_CG_COMMUNITY_REQUEST_OTHER_MEMBER_DETAIL_INFO_SYN && accounts.TryGetValue(((PACKET_CG_COMMUNITY_REQUEST_OTHER_MEMBER_DETAIL_INFO_SYN)syn).m_MemberUserNo, out other))
+		{
+			PACKET_CG_COMMUNITY_REQUEST_OTHER_MEMBER_DETAIL_INFO_ACK detail = (PACKET_CG_COMMUNITY_REQUEST_OTHER_MEMBER_DETAIL_INFO_ACK)ack;
+			detail.m_iRelic1 = other.m_ItemEquipInfo.m_iRelicIndex1;
+			detail.m_iRelic2 = other.m_ItemEquipInfo.m_iRelicIndex2;
+			detail.m_iRelic3 = other.m_ItemEquipInfo.m_iRelicIndex3;
+		}
+		else if (syn is PACKET_CG_GAME_START_GAME_SYN && accounts.TryGetValue(((PACKET_CG_GAME_START_GAME_SYN)syn).m_DestUserNo, out other))
+		{
+			PACKET_CG_GAME_START_GAME_ACK start = (PACKET_CG_GAME_START_GAME_ACK)ack;
+			start.m_FriendCharacterIndex = other.m_ItemEquipInfo.m_iCharIndex;
+			start.m_FriendHPLevel = other.m_MemberInfo.m_iHPLevel;
+			start.m_FriendOxyLevel = other.m_MemberInfo.m_iOxyLevel;
+			start.m_FriendDrillLevel = other.m_MemberInfo.m_iDrillLevel;
 		}
 	}
 
