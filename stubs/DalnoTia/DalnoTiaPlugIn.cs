@@ -1,4 +1,4 @@
-// Stand-in for the DalnoTia plug-in (sign-in and friends platform): the user named by the environment variable DALNOTIA_USER is signed in; with none set nobody is.
+// Stand-in for the DalnoTia plug-in (sign-in and friends platform): the user named by the environment variable DALNOTIA_USER is signed in; with none set nobody is. A user's index is its name.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -107,17 +107,35 @@ public class DalnoTiaPlugIn
 		success();
 	}
 
-	// The profiles of the users asked for (a JSON array of user indexes): the user has no friends on the platform, so none.
+	// The profiles of the users asked for (a JSON array of user indexes, which the game takes from the game server's friend
+	// list and rankings, the signed-in user among them): one each, its nickname the user's name, as LogIn gives the local user.
+	static SimpleJSON.JSONNode Profiles (string userIdxs)
+	{
+		SimpleJSON.JSONArray asked = SimpleJSON.JSON.Parse(userIdxs).AsArray;
+		SimpleJSON.JSONArray profiles = new SimpleJSON.JSONArray();
+		for (int i = 0; i < asked.Count; i++)
+		{
+			SimpleJSON.JSONClass profile = new SimpleJSON.JSONClass();
+			profile["app_user_idx"] = asked[i].Value;
+			profile["nickname"] = asked[i].Value;
+			profile["profileimg"] = string.Empty;
+			profiles.Add(profile);
+		}
+		SimpleJSON.JSONClass result = new SimpleJSON.JSONClass();
+		result["getProfiles"] = profiles;
+		return result;
+	}
+
 	public void GetFriendUserProfiles (string userIdxs, ProfilesCallback success, ErrorCallback error)
 	{
 		if (!signedIn) error("-1", "not signed in");
-		else success(SimpleJSON.JSON.Parse("{\"getProfiles\":[]}"));
+		else success(Profiles(userIdxs));
 	}
 
 	public void GetRankUserProfiles (string userIdxs, ProfilesCallback success, ErrorCallback error)
 	{
 		if (!signedIn) error("-1", "not signed in");
-		else success(SimpleJSON.JSON.Parse("{\"getProfiles\":[]}"));
+		else success(Profiles(userIdxs));
 	}
 
 	public void OpenDalnoTia ()
