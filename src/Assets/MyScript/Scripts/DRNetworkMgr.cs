@@ -397,6 +397,8 @@ public partial class DRNetworkMgr : MonoBehaviour
 			packet.m_iPetIndex = DRDataStorageMgr.instance.GetEquipItemInfo().m_iPetIndex;
 			packet.m_iBoosterEffect = DRDataStorageMgr.instance.GetMemberInfo().m_iBooster_Effect;
 			packet.m_Level = DRDataStorageMgr.instance.GetMemberInfo().m_UserLevel;
+			packet.m_DestUserNo = DRDataStorageMgr.instance.GetFakeFriendUserNo(DRDataStorageMgr.instance.GetTagPlayFriendPlatformID());
+			packet.m_iFriendCharacterIndex = DRDataStorageMgr.instance.GetFriendCharacterIndex();
 
 			this.SendPacket<Common.Packet.PACKET_CG_GAME_START_GAME_SYN>(packet, DRDataStorageMgr.instance.connectGameServerURL);
 			return true;
