@@ -47,6 +47,8 @@ public static partial class Scenes
 			new GameObject("DRMainSFXMgr").AddComponent<DRMainSFXMgr>();
 			Units(state);
 			Lobby2(state);
+			// the ranking's user detail is the panel the ranking-user-info state opens
+			ui.RankingUserInfoPanel.TargetObject = state.BLD_Ranking.showUserInfo.THIS;
 		});
 	}
 
@@ -331,6 +333,10 @@ public static partial class Scenes
 		ranking.showUserInfo = new DRClickRanking.Show_User_Info();
 		ranking.showUserInfo.THIS = Node(ranking.gameObject, "Show_User_Info", typeof(Animation));
 		ranking.showUserInfo.THIS.SetActive(false);
+		// its labels, sprites, photo, model positions and button, each a child of the panel, as the detail's answer writes them
+		foreach (System.Reflection.FieldInfo field in typeof(DRClickRanking.Show_User_Info).GetFields())
+			if (field.GetValue(ranking.showUserInfo) == null)
+				field.SetValue(ranking.showUserInfo, field.FieldType == typeof(GameObject) ? Node(ranking.showUserInfo.THIS, field.Name) : (object)Node(ranking.showUserInfo.THIS, field.Name, field.FieldType).GetComponent(field.FieldType));
 		// the member's own line: its refuse toggle takes touches again once refused
 		ranking.MyScroeBoard.GetComponent<DRShowMainRankList>().Potal_Friend_Sprite_off = Node(ranking.MyScroeBoard, "Potal_Friend_Sprite_off", typeof(BoxCollider));
 
@@ -378,6 +384,14 @@ public static partial class Scenes
 		item.BtnCollider = root.AddComponent<BoxCollider>();
 	}
 
+	// a friend's line of the tag-play panel, copied for each friend: its photo is downloaded onto its texture
+	static void FriendPartyItem(GameObject root)
+	{
+		DRTagPlayItemInfo item = root.AddComponent<DRTagPlayItemInfo>();
+		item.UserTexture = Node(root, "UserTexture", typeof(UITexture), typeof(DownloadTexture)).GetComponent<UITexture>();
+		item.UserDownLoadTexture = item.UserTexture.GetComponent<DownloadTexture>();
+	}
+
 	// the notices, the attendance board, the quest window and the spot offer window of the lobby
 	static void Services(DRMainUIStateMgr state)
 	{
@@ -410,13 +424,16 @@ public static partial class Scenes
 		mission.Loading_Circle_Panel = Node(mission.gameObject, "Loading_Circle_Panel");
 		Node(mission.Loading_Circle_Panel, "Btn_Close");
 		mission.Loading_Circle_Panel.SetActive(false);
-		// the start buttons a started game locks, and the tag-play friend panel with its invite background, hidden until opened
+		// the start buttons a started game locks, and the tag-play friend panel with its friends' lines or its invite background, hidden until opened
 		mission.GameStartButton = Node(mission.gameObject, "GameStartButton", typeof(BoxCollider));
 		mission.TagPlayGameStartButton = Node(mission.gameObject, "TagPlayGameStartButton", typeof(BoxCollider));
 		mission.Friend_Party_Panel = Node(mission.gameObject, "Friend_Party_Panel");
 		mission.Friend_Party_Panel.SetActive(false);
 		mission.Friend_Invite_Bg = Node(mission.gameObject, "Friend_Invite_Bg");
 		mission.Friend_Invite_Bg.SetActive(false);
+		mission.Friend_Party_Root = Node(mission.Friend_Party_Panel, "Friend_Party_Root", typeof(UIDraggablePanel)).GetComponent<UIDraggablePanel>();
+		Host.RegisterPrefab("Main_Secne/Friend_Party_Child", FriendPartyItem);
+		mission.Friend_Party_Child = (GameObject)Resources.Load("Main_Secne/Friend_Party_Child");
 
 		// the event roulette's six prizes; its steps after the first show when reached
 		state.BLD_Event.EventItemArray = new DREventItemInfo[6];
