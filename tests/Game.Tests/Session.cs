@@ -24,15 +24,19 @@ public static class Session
 	static Dictionary<FieldInfo, object> initial;
 
 	// a fresh engine, a fresh game, fresh saved data and a fresh server, as a first start on a new device
-	public static void Start()
+	// (sameServer: the server of the last start goes on, as for a second device)
+	public static void Start(bool sameServer = false)
 	{
-		server?.Stop();
-		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-		probe.Start();
-		Port = ((IPEndPoint)probe.LocalEndpoint).Port;
-		probe.Stop();
-		server = new GameServer();
-		server.Start(Port);
+		if (!sameServer || server == null)
+		{
+			server?.Stop();
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			server = new GameServer();
+			server.Start(Port);
+		}
 		foreach (string host in Hosts)
 			WWW.HostMap[host] = "127.0.0.1:" + Port;
 		Environment.SetEnvironmentVariable("DR_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "dr_tests_" + Environment.ProcessId + ".prefs"));
