@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Threading;
@@ -13,10 +14,11 @@ public class GameServer
 {
 	const BindingFlags InstanceFields = BindingFlags.Public | BindingFlags.Instance;
 
-	// The account the logins made, in the names of the login answers' fields.
+	// The account the logins made, in the names of the login answers' fields, and the member's service number.
 	class Account
 	{
 		public long m_UserNo;
+		public string m_ServiceNo;
 		public int m_iAuthKey;
 		public CS_MEMBER_INFO m_MemberInfo;
 		public CS_MEMBER_ITEM_INFO m_MemberItemInfo;
@@ -30,7 +32,8 @@ public class GameServer
 	HttpListener listener;
 	Thread thread;
 	string wwwRoot;
-	Account account;
+	// every member's account by user number, kept while the stand-in runs
+	readonly Dictionary<long, Account> accounts = new Dictionary<long, Account>();
 	long lastUserNo;
 	readonly Random random = new Random();
 
@@ -148,10 +151,11 @@ public class GameServer
 
 		lock (this)
 		{
+			Account account = Member(syn);
 			if (syn is PACKET_CG_AUTH_LOGIN_SYN || syn is PACKET_CG_AUTH_LOGIN_DEV_SYN)
 			{
 				if (account == null)
-					account = NewAccount();
+					account = NewAccount(syn as PACKET_CG_AUTH_LOGIN_SYN);
 				else
 					account.m_bIsNewAccount = 0;
 
@@ -183,10 +187,13 @@ public class GameServer
 				((PACKET_CG_GAME_BOOSTER_BUY_ACK)ack).m_MemberItemInfo = Bought(account, ((PACKET_CG_GAME_BOOSTER_BUY_SYN)syn).m_iItemIndex);
 
 			if (account != null && paid)
+			{
 				Units(account, syn, ack);
+				Friends(account, syn, ack);
+			}
 
-			if (syn is PACKET_CG_AUTH_WITHDRAW_SYN)
-				account = null;
+			if (syn is PACKET_CG_AUTH_WITHDRAW_SYN && account != null)
+				accounts.Remove(account.m_UserNo);
 		}
 
 		foreach (FieldInfo field in ackType.GetFields(InstanceFields))
@@ -200,10 +207,23 @@ public class GameServer
 		return Encrypter.Serialize(ack);
 	}
 
-	Account NewAccount()
+	// the account of the member who sent the request: the platform login's by its service number, any other by its user number
+	Account Member(PACKET_BASE syn)
+	{
+		if (syn is PACKET_CG_AUTH_LOGIN_SYN)
+			return accounts.Values.FirstOrDefault(held => held.m_ServiceNo == ((PACKET_CG_AUTH_LOGIN_SYN)syn).m_ServiceNo);
+		FieldInfo userNo = syn.GetType().GetField("m_UserNo", InstanceFields);
+		Account found;
+		return userNo != null && accounts.TryGetValue((long)userNo.GetValue(syn), out found) ? found : null;
+	}
+
+	// a new member: the platform login's user under its service number, the dev login's under its user number
+	Account NewAccount(PACKET_CG_AUTH_LOGIN_SYN login)
 	{
 		Account made = new Account();
 		made.m_UserNo = ++lastUserNo;
+		made.m_ServiceNo = login != null ? login.m_ServiceNo : made.m_UserNo.ToString();
+		accounts[made.m_UserNo] = made;
 		made.m_iAuthKey = random.Next(1, int.MaxValue);
 
 		made.m_MemberInfo = new CS_MEMBER_INFO();
@@ -239,12 +259,12 @@ public class GameServer
 		return made;
 	}
 
-	// the requesting member's own line of the rankings, under the member's service number (the dev login's is the user number): no score yet, so no rank
+	// a member's line of the rankings, under the member's service number (the dev login's is the user number): no score yet, so no rank of its own
 	static CS_BEST_SCORE_INFO BestScore(Account account)
 	{
 		CS_BEST_SCORE_INFO score = new CS_BEST_SCORE_INFO();
 		score.m_UserNo = account.m_UserNo;
-		score.m_ServiceNo = account.m_UserNo.ToString();
+		score.m_ServiceNo = account.m_ServiceNo;
 		score.m_Level = account.m_MemberInfo.m_UserLevel;
 		score.m_CharacterIndex = account.m_ItemEquipInfo.m_iCharIndex;
 		score.m_PetIndex = account.m_ItemEquipInfo.m_iPetIndex;
@@ -348,6 +368,45 @@ public class GameServer
 			PACKET_CG_GAME_PET_BUY_ACK bought = (PACKET_CG_GAME_PET_BUY_ACK)ack;
 			bought.m_iPetIndex = pet;
 			bought.m_MemberItemInfo = Answer(Array.Find(items.m_PetItems, item => item.m_iItemIndex == pet) ?? Add(ref items.m_PetItems, pet), true);
+		}
+	}
+
+	// The other members: the friend list holds them, the rankings every member's line by best score (its place is its rank,
+	// which the game keys the total ranking by; a page holds 50); another member's detail and the friend a game starts with
+	// come from that member's account. No game's end reaches the server, so it knows no best score or depth: they stay 0.
+	void Friends(Account account, PACKET_BASE syn, PACKET_BASE ack)
+	{
+		CS_BEST_SCORE_INFO[] lines = accounts.Values.Select(BestScore).OrderByDescending(line => line.m_Score).ThenBy(line => line.m_UserNo).ToArray();
+		for (int i = 0; i < lines.Length; i++)
+			lines[i].m_i64Rank = i + 1;
+
+		Account other;
+		if (syn is PACKET_CG_COMMUNITY_FRIENDS_LIST_LOAD_SYN)
+			((PACKET_CG_COMMUNITY_FRIENDS_LIST_LOAD_ACK)ack).m_MemberInfo = Array.FindAll(lines, line => line.m_UserNo != account.m_UserNo);
+		else if (syn is PACKET_CG_COMMUNITY_REQUEST_FRIENDS_RANKING_SYN)
+			((PACKET_CG_COMMUNITY_REQUEST_FRIENDS_RANKING_ACK)ack).m_FriendsScore = lines;
+		else if (syn is PACKET_CG_SYSTEM_MY_RANKING_LOAD_SYN)
+			((PACKET_CG_SYSTEM_MY_RANKING_LOAD_ACK)ack).m_iTotalCount = lines.Length;
+		else if (syn is PACKET_CG_SYSTEM_TOTAL_RANKING_LOAD_SYN)
+		{
+			PACKET_CG_SYSTEM_TOTAL_RANKING_LOAD_ACK total = (PACKET_CG_SYSTEM_TOTAL_RANKING_LOAD_ACK)ack;
+			total.m_iTotalCount = lines.Length;
+			total.m_PageScore = lines.Skip(Math.Max(0, ((PACKET_CG_SYSTEM_TOTAL_RANKING_LOAD_SYN)syn).m_Page - 1) * 50).Take(50).ToArray();
+		}
+		else if (syn is PACKET_CG_COMMUNITY_REQUEST_OTHER_MEMBER_DETAIL_INFO_SYN && accounts.TryGetValue(((PACKET_CG_COMMUNITY_REQUEST_OTHER_MEMBER_DETAIL_INFO_SYN)syn).m_MemberUserNo, out other))
+		{
+			PACKET_CG_COMMUNITY_REQUEST_OTHER_MEMBER_DETAIL_INFO_ACK detail = (PACKET_CG_COMMUNITY_REQUEST_OTHER_MEMBER_DETAIL_INFO_ACK)ack;
+			detail.m_iRelic1 = other.m_ItemEquipInfo.m_iRelicIndex1;
+			detail.m_iRelic2 = other.m_ItemEquipInfo.m_iRelicIndex2;
+			detail.m_iRelic3 = other.m_ItemEquipInfo.m_iRelicIndex3;
+		}
+		else if (syn is PACKET_CG_GAME_START_GAME_SYN && accounts.TryGetValue(((PACKET_CG_GAME_START_GAME_SYN)syn).m_DestUserNo, out other))
+		{
+			PACKET_CG_GAME_START_GAME_ACK start = (PACKET_CG_GAME_START_GAME_ACK)ack;
+			start.m_FriendCharacterIndex = other.m_ItemEquipInfo.m_iCharIndex;
+			start.m_FriendHPLevel = other.m_MemberInfo.m_iHPLevel;
+			start.m_FriendOxyLevel = other.m_MemberInfo.m_iOxyLevel;
+			start.m_FriendDrillLevel = other.m_MemberInfo.m_iDrillLevel;
 		}
 	}
 
