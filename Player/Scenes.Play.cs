@@ -13,6 +13,8 @@ public static partial class Scenes
 	const int FeverPaintedRows = 60;
 	// the random box mineral (Mineral 31: item 120042, random box 1), once down the start column
 	const int RandomBox = 31;
+	// the stone under a mineral (StoneArea 41, type fever)
+	const int MineralStone = 41;
 
 	static partial void RegisterPlay()
 	{
@@ -266,12 +268,11 @@ public static partial class Scenes
 		return data;
 	}
 
-	// a mineral in the tile: the player passes through it (user flag 0) and collects child 0's DRMineral
+	// a mineral in the tile: the player passes through it (user flag 0) and collects child 0's DRMineral; child 0's stone
+	// is one a blast or an erase leaves standing (a fever stone), so that their mineral call after it takes the mineral
 	static void Mineral(TileData tile, int mineralIndex)
 	{
-		GameObject body = new GameObject("Mineral");
-		body.transform.parent = tile.gameObject.transform;
-		body.AddComponent<DRMineral>().index = mineralIndex;
+		Stone(tile.gameObject, MineralStone).AddComponent<DRMineral>().index = mineralIndex;
 		tile.SetUserFlag(0, true);
 	}
 

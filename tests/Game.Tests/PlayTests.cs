@@ -112,6 +112,22 @@ public class PlayTests
 		Assert.Equal(stones - 20, DRDataStorageMgr.instance.GetMemberInfo().m_iDrillStone);
 	}
 
+	// the dynamite (Item3, 20 drill stones) in the start column, where coal and copper lie in every other row:
+	// the blast breaks the stones around and takes the minerals in its reach
+	[Fact]
+	public void DynamiteInTheMineralColumn()
+	{
+		DRGameMgr game = Play();
+		Assert.True(Down(game, 20, 900));
+		int row = game.GetPlayer().GetCurrentRow(), mineral = row + 2 - row % 2;
+		Session.Send("DRItemMgr", "Item3");
+		Host.RunFrames(13);
+		Assert.True(game.GetPlayer().GetCurrentRow() < mineral, "the player has not reached the mineral itself");
+		Assert.False(DRMineralMgr.instance.GetMineralObject(0, mineral, 6).gameObject.activeSelf, "the blast takes the mineral");
+		Assert.False(game.GetRTS(0).GetTile(row + 1, 5).gameObject.activeSelf, "and breaks the stones in its reach");
+		Assert.False(game.GetRTS(0).GetTile(row + 1, 7).gameObject.activeSelf);
+	}
+
 	[Fact]
 	public void ARandomBoxFillsTheItemSlotAndATouchUsesIt()
 	{
