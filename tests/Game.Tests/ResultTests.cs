@@ -122,6 +122,30 @@ public class ResultTests
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main_Secne", 300), "a member goes back to the lobby");
 	}
 
+	// a game of so many frames from the lobby, ended from the pause menu: whether its result shows the new record
+	static bool NewRecord(int frames)
+	{
+		Session.Send("DRClickOpenMission", "starGame");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "test_play" && DRGameMgr.instance.IsPlay(), 900), "the game starts");
+		Host.RunFrames(frames);
+		Session.Send("DRClickPause", "ClickThis");
+		Session.Send("DRClickPause", "ShowMenu");
+		Assert.True(Host.RunUntil(() => Session.Active("Btn_back"), 3000));
+		bool record = Session.Active("New_Record_Sprite");
+		Session.Send("DRResultUIInfo", "BackButtonClick");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main_Secne", 300));
+		return record;
+	}
+
+	[Fact]
+	public void TheNewRecordShowsWhenTheScoreBeatsTheLast()
+	{
+		Session.Lobby();
+		Assert.True(NewRecord(300), "the first game is a record");
+		Assert.True(NewRecord(600), "a deeper game beats it");
+		Assert.False(NewRecord(300), "a shallower one does not");
+	}
+
 	[Fact]
 	public void TheResultsGameButtonGoesBackToTheLobbyWithTheShopOpen()
 	{

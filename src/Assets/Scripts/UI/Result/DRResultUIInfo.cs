@@ -978,7 +978,8 @@ public class DRResultUIInfo : MonoBehaviour
         Debug.Log("resultScore====003====== " + resultScore);
         Debug.Log("ScoreAni()================RDataStorageMgr.instance.GetHighScore()" + DRDataStorageMgr.instance.GetHighScore());
 
-        if (resultScore > DRDataStorageMgr.instance.GetHighScore())
+        bool bNewRecord = resultScore > DRDataStorageMgr.instance.GetHighScore();
+        if (bNewRecord)
         {
             DRDataStorageMgr.instance.questData.QuestUpdate(DRQuestData.QuestFuncType.NewHighScoreRecord);
 
@@ -1011,7 +1012,7 @@ public class DRResultUIInfo : MonoBehaviour
             DRGameMgr.instance.updateScoreInfo(resultScore.ToString());
         }
         
-        if (DRDataStorageMgr.instance.CompareHighScore() == true)
+        if (bNewRecord)
         {
             New_Record_Sprite.gameObject.SetActive(true);
             New_Record_Effect.SetActive(true);
