@@ -106,10 +106,11 @@ public class ResultTests
 	{
 		MemberGame();
 		Host.RunFrames(300);
-		int gold = DRDataStorageMgr.instance.GetMemberInfo().m_iGOLD;
+		int gold = DRDataStorageMgr.instance.GetMemberInfo().m_iGOLD, exp = DRDataStorageMgr.instance.GetMemberInfo().m_iUserExp;
 		Session.Send("DRClickPause", "ClickThis");
 		Session.Send("DRClickPause", "ShowMenu");
 		Assert.True(Host.RunUntil(() => Session.Active("Btn_back"), 3000), "the result shows its buttons when it has counted up");
+		Assert.Equal(exp + int.Parse(GameObject.Find("Exp_Label").GetComponent<UILabel>().text), DRDataStorageMgr.instance.GetMemberInfo().m_iUserExp);
 
 		int depth = DRDataStorageMgr.instance.GetDepth();
 		Assert.True(depth > 0);

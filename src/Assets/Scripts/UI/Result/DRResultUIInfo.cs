@@ -438,7 +438,6 @@ public class DRResultUIInfo : MonoBehaviour
         Debug.Log("tempExp= " + tempExp);
 
         Debug.Log("expTable[DRDataStorageMgr.instance.GetCurLevel()].addExp = " + expTable[DRDataStorageMgr.instance.GetCurLevel()].addExp);
-        DRDataStorageMgr.instance.GetMemberInfo().m_iUserExp = DRDataStorageMgr.instance.GetMemberInfo().m_iUserExp + tempExp;
         SetResultExp(tempExp);
 
         if (expTable.ContainsKey(DRDataStorageMgr.instance.GetCurLevel()))
