@@ -80,6 +80,10 @@ public class PlayTests
 		Assert.True(player.GetOxygen() > before, "the oxygen point refills");
 		Assert.Equal(1, DRDataStorageMgr.instance.GetCurGetOxygenPoint());
 
+		// each mole the trap sends comes from a side drawn at random (DRGameMgr.GoTrap): one sent up or down the player's
+		// column takes HP, one sent across the row 4 m ahead passes before the player gets there; all three of the
+		// trap's moles went across in one run of eight, so the trap sends more of them
+		game.GetMapContainer()[0].GetComponentInChildren<DRTrap>().ShowTrapCount = 30;
 		int life = player.GetHP() + player.GetIncrHP();
 		Assert.True(Host.RunUntil(() => player.GetHP() + player.GetIncrHP() < life, 1500), "the mole the trap at 70 m sends takes HP");
 	}
