@@ -80,6 +80,10 @@ public class PlayTests
 		Assert.True(player.GetOxygen() > before, "the oxygen point refills");
 		Assert.Equal(1, DRDataStorageMgr.instance.GetCurGetOxygenPoint());
 
+		// each mole the trap sends comes from a side drawn at random (DRGameMgr.GoTrap): one sent up or down the player's
+		// column takes HP, one sent across the row 4 m ahead passes before the player gets there; all three of the
+		// trap's moles went across in one run of eight, so the trap sends more of them
+		game.GetMapContainer()[0].GetComponentInChildren<DRTrap>().ShowTrapCount = 30;
 		int life = player.GetHP() + player.GetIncrHP();
 		Assert.True(Host.RunUntil(() => player.GetHP() + player.GetIncrHP() < life, 1500), "the mole the trap at 70 m sends takes HP");
 	}
@@ -110,6 +114,22 @@ public class PlayTests
 		Session.Send("DRItemMgr", "Item1");
 		Assert.Equal(player.GetMaxOxygen(), player.GetOxygen());
 		Assert.Equal(stones - 20, DRDataStorageMgr.instance.GetMemberInfo().m_iDrillStone);
+	}
+
+	// the dynamite (Item3, 20 drill stones) in the start column, where coal and copper lie in every other row:
+	// the blast breaks the stones around and takes the minerals in its reach
+	[Fact]
+	public void DynamiteInTheMineralColumn()
+	{
+		DRGameMgr game = Play();
+		Assert.True(Down(game, 20, 900));
+		int row = game.GetPlayer().GetCurrentRow(), mineral = row + 2 - row % 2;
+		Session.Send("DRItemMgr", "Item3");
+		Host.RunFrames(13);
+		Assert.True(game.GetPlayer().GetCurrentRow() < mineral, "the player has not reached the mineral itself");
+		Assert.False(DRMineralMgr.instance.GetMineralObject(0, mineral, 6).gameObject.activeSelf, "the blast takes the mineral");
+		Assert.False(game.GetRTS(0).GetTile(row + 1, 5).gameObject.activeSelf, "and breaks the stones in its reach");
+		Assert.False(game.GetRTS(0).GetTile(row + 1, 7).gameObject.activeSelf);
 	}
 
 	[Fact]

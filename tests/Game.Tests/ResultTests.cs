@@ -106,10 +106,11 @@ public class ResultTests
 	{
 		MemberGame();
 		Host.RunFrames(300);
-		int gold = DRDataStorageMgr.instance.GetMemberInfo().m_iGOLD;
+		int gold = DRDataStorageMgr.instance.GetMemberInfo().m_iGOLD, exp = DRDataStorageMgr.instance.GetMemberInfo().m_iUserExp;
 		Session.Send("DRClickPause", "ClickThis");
 		Session.Send("DRClickPause", "ShowMenu");
 		Assert.True(Host.RunUntil(() => Session.Active("Btn_back"), 3000), "the result shows its buttons when it has counted up");
+		Assert.Equal(exp + int.Parse(GameObject.Find("Exp_Label").GetComponent<UILabel>().text), DRDataStorageMgr.instance.GetMemberInfo().m_iUserExp);
 
 		int depth = DRDataStorageMgr.instance.GetDepth();
 		Assert.True(depth > 0);
@@ -120,6 +121,30 @@ public class ResultTests
 
 		Session.Send("DRResultUIInfo", "BackButtonClick");
 		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main_Secne", 300), "a member goes back to the lobby");
+	}
+
+	// a game of so many frames from the lobby, ended from the pause menu: whether its result shows the new record
+	static bool NewRecord(int frames)
+	{
+		Session.Send("DRClickOpenMission", "starGame");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "test_play" && DRGameMgr.instance.IsPlay(), 900), "the game starts");
+		Host.RunFrames(frames);
+		Session.Send("DRClickPause", "ClickThis");
+		Session.Send("DRClickPause", "ShowMenu");
+		Assert.True(Host.RunUntil(() => Session.Active("Btn_back"), 3000));
+		bool record = Session.Active("New_Record_Sprite");
+		Session.Send("DRResultUIInfo", "BackButtonClick");
+		Assert.True(Host.RunUntil(() => Application.loadedLevelName == "Main_Secne", 300));
+		return record;
+	}
+
+	[Fact]
+	public void TheNewRecordShowsWhenTheScoreBeatsTheLast()
+	{
+		Session.Lobby();
+		Assert.True(NewRecord(300), "the first game is a record");
+		Assert.True(NewRecord(600), "a deeper game beats it");
+		Assert.False(NewRecord(300), "a shallower one does not");
 	}
 
 	[Fact]

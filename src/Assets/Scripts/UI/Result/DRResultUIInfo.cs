@@ -438,7 +438,6 @@ public class DRResultUIInfo : MonoBehaviour
         Debug.Log("tempExp= " + tempExp);
 
         Debug.Log("expTable[DRDataStorageMgr.instance.GetCurLevel()].addExp = " + expTable[DRDataStorageMgr.instance.GetCurLevel()].addExp);
-        DRDataStorageMgr.instance.GetMemberInfo().m_iUserExp = DRDataStorageMgr.instance.GetMemberInfo().m_iUserExp + tempExp;
         SetResultExp(tempExp);
 
         if (expTable.ContainsKey(DRDataStorageMgr.instance.GetCurLevel()))
@@ -978,7 +977,8 @@ public class DRResultUIInfo : MonoBehaviour
         Debug.Log("resultScore====003====== " + resultScore);
         Debug.Log("ScoreAni()================RDataStorageMgr.instance.GetHighScore()" + DRDataStorageMgr.instance.GetHighScore());
 
-        if (resultScore > DRDataStorageMgr.instance.GetHighScore())
+        bool bNewRecord = resultScore > DRDataStorageMgr.instance.GetHighScore();
+        if (bNewRecord)
         {
             DRDataStorageMgr.instance.questData.QuestUpdate(DRQuestData.QuestFuncType.NewHighScoreRecord);
 
@@ -1011,7 +1011,7 @@ public class DRResultUIInfo : MonoBehaviour
             DRGameMgr.instance.updateScoreInfo(resultScore.ToString());
         }
         
-        if (DRDataStorageMgr.instance.CompareHighScore() == true)
+        if (bNewRecord)
         {
             New_Record_Sprite.gameObject.SetActive(true);
             New_Record_Effect.SetActive(true);
