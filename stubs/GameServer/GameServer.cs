@@ -421,7 +421,7 @@ public class GameServer
 	static CS_ITEM_INFO Next(CS_ITEM_INFO[] held, string table, string key, int index)
 	{
 		CS_ITEM_INFO item = Array.Find(held, i => i.m_iItemIndex == index);
-		item.m_iItemIndex = (int)Rows(table).Find(row => (int)row.Element(key) == index).Element("next_index");
+		item.m_iItemIndex = (int)Row(table, key, index).Element("next_index");
 		return item;
 	}
 

@@ -1,32 +1,26 @@
-using Common.Packet;
 using UnityEngine;
 using Xunit;
 
 // The server stand-in charges what the lobby buys by the shipped table rows, and refuses what the member's record can't pay (issue 13).
 public class ChargeTests
 {
-	static CS_MEMBER_INFO Member()
-	{
-		return DRDataStorageMgr.instance.GetMemberInfo();
-	}
-
 	// a booster costs its Item row's price, a game's start one drill ticket: the answers carry the charged record
 	[Fact]
 	public void ABoosterAndAGameStartAreChargedByTheServer()
 	{
 		Session.Lobby();
-		int gold = Member().m_iGOLD, stones = Member().m_iDrillStone, tickets = Member().m_iDrillTicket;
+		int gold = LobbyTests.Member().m_iGOLD, stones = LobbyTests.Member().m_iDrillStone, tickets = LobbyTests.Member().m_iDrillTicket;
 		DRItemData revival = DRGameMgr.instance.itemTableData[110080];
 		Session.Send("BLD_Store", "Open");
 		Host.RunFrames(10);
 		Session.Send("110080", "Click");
 		Session.Send("BLD_Store", "BuyItem");
-		Assert.True(Host.RunUntil(() => Member().m_iDrillStone == stones - revival.ds_price, 300), "the booster's drill stones are taken");
-		Assert.Equal(gold - revival.gold_price, Member().m_iGOLD);
+		Assert.True(Host.RunUntil(() => LobbyTests.Member().m_iDrillStone == stones - revival.ds_price, 300), "the booster's drill stones are taken");
+		Assert.Equal(gold - revival.gold_price, LobbyTests.Member().m_iGOLD);
 
 		Session.Send("BLD_Store", "Close");
 		Session.Send("DRClickOpenMission", "starGame");
-		Assert.True(Host.RunUntil(() => Member().m_iDrillTicket == tickets - 1, 300), "the start takes one drill ticket");
+		Assert.True(Host.RunUntil(() => LobbyTests.Member().m_iDrillTicket == tickets - 1, 300), "the start takes one drill ticket");
 	}
 
 	// the drill stones go in gold sets; one tap more before the answers come passes the lobby's check, and the server
@@ -36,7 +30,7 @@ public class ChargeTests
 	{
 		Session.Lobby();
 		DRBankData set = DRGameMgr.instance.bankTableData[140205];
-		int gold = Member().m_iGOLD, sets = Member().m_iDrillStone / set.ds_price;
+		int gold = LobbyTests.Member().m_iGOLD, sets = LobbyTests.Member().m_iDrillStone / set.ds_price;
 		for (int i = 0; i <= sets; i++)
 		{
 			Session.Send("DRMainUIStateMgr", "ClickPopupOk");
@@ -44,7 +38,7 @@ public class ChargeTests
 			Session.Send("DRMainUIStateMgr", "ClickPopupYes");
 		}
 		Assert.True(Host.RunUntil(() => DRNetworkMgr.instance.currentAckEvent == DRNetworkMgr.Packet_Ack_Event.Error, 3000), "the last purchase is refused");
-		Assert.Equal(0, Member().m_iDrillStone);
-		Assert.Equal(gold + sets * set.func_v1, Member().m_iGOLD);
+		Assert.Equal(0, LobbyTests.Member().m_iDrillStone);
+		Assert.Equal(gold + sets * set.func_v1, LobbyTests.Member().m_iGOLD);
 	}
 }

@@ -6,7 +6,7 @@ using Xunit;
 // The lobby's jobs (issue 8, jobs 1-7), played from a member login as a person touches them.
 public class LobbyTests
 {
-	static CS_MEMBER_INFO Member()
+	internal static CS_MEMBER_INFO Member()
 	{
 		return DRDataStorageMgr.instance.GetMemberInfo();
 	}
