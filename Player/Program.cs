@@ -45,7 +45,8 @@ public static class Program
 
 	// What NGUI does on a touch: the button's function sent to its object, with the object itself as UIButtonMessage
 	// passes it, or with the typed argument in the type the method takes (a press passes a bool, as UICamera does).
-	// A touch misses an object whose collider is disabled, as NGUI's does; an object with no collider still takes it.
+	// A touch misses an object whose collider is disabled, as NGUI's does; an object with no collider still takes it,
+	// and a press's release (OnPress false) reaches the object that took the press, whatever its collider is now.
 	public static string Send(string[] words)
 	{
 		if (words.Length < 3)
@@ -53,7 +54,8 @@ public static class Program
 		GameObject target = GameObject.Find(words[1]);
 		if (target == null)
 			return "no active object " + words[1];
-		if (target.collider != null && !target.collider.enabled)
+		bool release = words.Length > 3 && words[2] == "OnPress" && words[3].ToLowerInvariant() == "false";
+		if (!release && target.collider != null && !target.collider.enabled)
 			return "no touch: the collider of " + words[1] + " is disabled";
 		target.SendMessage(words[2], words.Length > 3 ? Argument(target, words[2], words[3]) : target);
 		return "sent " + words[2] + " to " + words[1];

@@ -141,13 +141,15 @@ public class Lobby2Tests
 		Assert.Equal(tickets, DRDataStorageMgr.instance.GetMemberInfo().m_iDrillTicket);
 	}
 
-	// a touch misses a button whose collider the game has switched off: the roulette's cancel while a roulette is chosen
+	// a touch misses a button whose collider the game has switched off: the roulette's cancel while a roulette is chosen;
+	// a press's release still reaches it, as NGUI hands it to the object that took the press
 	[Fact]
 	public void ATouchMissesAButtonWhoseColliderIsOff()
 	{
 		Session.Lobby();
 		Session.Send("BLD_Event", "ClickRoulette1");
 		Assert.StartsWith("no touch", Program.Send(new[] { "send", "CancelButton", "OnClick" }));
+		Assert.StartsWith("sent", Program.Send(new[] { "send", "CancelButton", "OnPress", "false" }));
 		Session.Send("BLD_Event", "BackEvent");
 		Session.Send("CancelButton", "OnClick");
 	}

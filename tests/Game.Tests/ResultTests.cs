@@ -200,6 +200,19 @@ public class ResultTests
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Session.Active("obj_Pause"));
 
+		// steering left, then right: the script switches the right's collider off while it is held, and its release
+		// still lets the digger go on down to the next bubble
+		Host.RunFrames(240);
+		Session.Send("InputLeft", "OnPress", "true");
+		Host.RunFrames(180);
+		Session.Send("InputLeft", "OnPress", "false");
+		Host.RunFrames(150);
+		Session.Send("InputRight", "OnPress", "true");
+		Host.RunFrames(300);
+		Assert.False(GameObject.Find("InputRight").collider.enabled);
+		Session.Send("InputRight", "OnPress", "false");
+		Assert.True(Host.RunUntil(() => bubble.text == "Your oxygen runs low as you dig. Grab oxygen bubbles to refill it.", 600), "the tutorial goes on");
+
 		Session.Send("DRTutorialMgr", "ClickPause");
 		Session.Send("DRTutorialMgr", "ClickStop");
 		Assert.True(Session.Active("Btn_YorN"));
