@@ -177,7 +177,8 @@ public class Lobby2Tests
 		Assert.Equal(gold + 1000, DRDataStorageMgr.instance.GetMemberInfo().m_iGOLD);
 	}
 
-	// the bank's gold tab first shows the day's offer (SpotBilling row 1) and opens the bank when it closes; the offer shows once
+	// the bank's gold tab first shows the day's offer (SpotBilling row 1), each item with its name and count, and opens the
+	// bank when it closes; the offer shows once
 	[Fact]
 	public void SpotOfferShowsOnceBeforeTheBank()
 	{
@@ -185,7 +186,9 @@ public class Lobby2Tests
 		DRClickBank bank = Session.Find<DRClickBank>();
 		Session.Send("BLD_Bank", "OpenGold");
 		Assert.True(Session.Active("SpotWindow"));
-		Assert.Equal("4元", Session.Find<DRSpotWindoControll>().ProductPriceLabel.text);
+		DRSpotWindoControll spot = Session.Find<DRSpotWindoControll>();
+		Assert.Equal("4元", spot.ProductPriceLabel.text);
+		Assert.Equal("珠子 40个", spot.FirstItemNameLabel.text + " " + spot.FirstItemNumberLabel.text);
 		Assert.Equal(DRMainUIStateMgr.UIState.Main, DRMainUIStateMgr.instance.GetCurUIState());
 
 		Session.Send("SpotWindow", "Close");
