@@ -57,7 +57,16 @@ public static class Program
 		bool release = words.Length > 3 && words[2] == "OnPress" && words[3].ToLowerInvariant() == "false";
 		if (!release && target.collider != null && !target.collider.enabled)
 			return "no touch: the collider of " + words[1] + " is disabled";
-		target.SendMessage(words[2], words.Length > 3 ? Argument(target, words[2], words[3]) : target);
+		object argument;
+		try
+		{
+			argument = words.Length > 3 ? Argument(target, words[2], words[3]) : target;
+		}
+		catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is InvalidCastException)
+		{
+			return "bad argument " + words[3] + " for " + words[2] + ": " + e.Message;
+		}
+		target.SendMessage(words[2], argument);
 		return "sent " + words[2] + " to " + words[1];
 	}
 
