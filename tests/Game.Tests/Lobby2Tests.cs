@@ -106,6 +106,21 @@ public class Lobby2Tests
 		Assert.Equal(stones + 1, DRDataStorageMgr.instance.GetMemberInfo().m_iDrillStone);
 	}
 
+	// a booster day's reward (day 3: one HP potion) adds to the potions the member holds
+	[Fact]
+	public void AttendanceBoosterRewardAddsToTheHeldItems()
+	{
+		Session.Lobby();
+		Common.Packet.CS_ITEM_INFO potion = new Common.Packet.CS_ITEM_INFO();
+		potion.m_iItemIndex = 110030;
+		potion.m_iQuantity = 2;
+		DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems = new[] { potion };
+		PlayerPrefs.SetInt("Dailygift", 3);
+		Session.Send("AttendanceRewardSystem", "Close");
+		Host.RunFrames(30);
+		Assert.Equal(3, potion.m_iQuantity);
+	}
+
 	[Fact]
 	public void QuestTabsShowTheirOwnList()
 	{

@@ -158,7 +158,7 @@ public partial class DRNetworkMgr : MonoBehaviour
                         if (item.m_iItemIndex == itemTemp)
                         {
                             tempitemCount = item.m_iQuantity;
-                            int setCount = temp;
+                            int setCount = tempitemCount + temp;
                             DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem(itemTemp, true, setCount- tempitemCount);
                             break;
                         }                                         
@@ -174,7 +174,7 @@ public partial class DRNetworkMgr : MonoBehaviour
                     {
                         if (info.m_iItemIndex == itemTemp)
                         {
-                            DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems[i].m_iQuantity = temp;
+                            DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems[i].m_iQuantity += temp;
                             addCheck = false;
                             break;
                         }
