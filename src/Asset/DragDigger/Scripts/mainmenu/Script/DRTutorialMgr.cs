@@ -580,6 +580,7 @@ public class DRTutorialMgr : MonoBehaviour
 		ClickScreen();
 		InputLeft.collider.enabled = true;
 		TutorialClickLeft.SetActive(true);
+		bool releasedStepPos_9 = false;
 		
 		bool firstCheck = false;
 		while( true )
@@ -590,7 +591,10 @@ public class DRTutorialMgr : MonoBehaviour
 			{	
 				if( TutorialState == (int)eTutorialState.Step_Pos_9 ){
 					possibleMove = false;
-					ReleaseScreen();
+					if(!releasedStepPos_9){
+						ReleaseScreen();
+						releasedStepPos_9 = true;
+					}
 					InputLeft.collider.enabled = false;
 					TutorialClickLeft.SetActive(false);
 					if(!DRControllerMgr.instance.IsNone()){
