@@ -20,7 +20,7 @@ public partial class DRClickRanking : MonoBehaviour {
 		if( rankingButtonInfo.Btn_1st.collider != null ) rankingButtonInfo.Btn_1st.collider.enabled = false;
 		if( rankingButtonInfo.Btn_Left.collider != null ) {rankingButtonInfo.Btn_Left.collider.enabled = false; rankingButtonInfo.Btn_Left_Middle.collider.enabled = false;}
 
-		if( DRDataStorageMgr.instance.GetAllPage() > 5 )
+		if( DRDataStorageMgr.instance.GetAllPage() <= 5 )
 		{
 		    if( rankingButtonInfo.Btn_Last.collider != null ) rankingButtonInfo.Btn_Last.collider.enabled = false;
 		    if( rankingButtonInfo.Btn_Right.collider != null ) {rankingButtonInfo.Btn_Right.collider.enabled = false; rankingButtonInfo.Btn_Right_Middle.collider.enabled = false;}
