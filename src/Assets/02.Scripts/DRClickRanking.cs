@@ -294,7 +294,7 @@ public partial class DRClickRanking : MonoBehaviour
                 = string.Format("Img_ranking_score_{0}", (myPosition / 1000));
         }
         myPosition %= 1000;
-        if ((myPosition / 100) > 0)
+        if ((myPosition / 100) > 0 || (i_info != null && i_info.m_MyRankNo >= 1000))
         {
             lastWeekRankingInfo.lacalUserRank.transform.FindChild("RankSprite_2").gameObject.SetActive(true);
             lastWeekRankingInfo.lacalUserRank.transform.FindChild("RankSprite_3").gameObject.SetActive(true);
@@ -303,7 +303,7 @@ public partial class DRClickRanking : MonoBehaviour
             = string.Format("Img_ranking_score_{0}", (myPosition / 100));
         }
         myPosition %= 100;
-        if ((myPosition / 10) > 0)
+        if ((myPosition / 10) > 0 || (i_info != null && i_info.m_MyRankNo >= 100))
         {
             lastWeekRankingInfo.lacalUserRank.transform.FindChild("RankSprite_3").gameObject.SetActive(true);
             lastWeekRankingInfo.lacalUserRank.transform.FindChild("RankSprite_4").gameObject.SetActive(true);
@@ -311,7 +311,7 @@ public partial class DRClickRanking : MonoBehaviour
           = string.Format("Img_ranking_score_{0}", (myPosition / 10));
         }
         myPosition %= 10;
-        if (myPosition > 0)
+        if (myPosition > 0 || (i_info != null && i_info.m_MyRankNo >= 10))
         {
             lastWeekRankingInfo.lacalUserRank.transform.FindChild("RankSprite_4").gameObject.SetActive(true);
             lastWeekRankingInfo.lacalUserRank.transform.FindChild("RankSprite_4").GetComponent<UISprite>().spriteName
