@@ -208,7 +208,7 @@ public class DRClickPetBook : BasePanelControl
                     Debug.Log(e.Message);
                     return;
                 }
-                SelectedPetBook = IndexRefer[i];
+                SelectedPetBook = int.Parse(Btn_Pet_Book_Panel.transform.GetChild(i).name);
                 Btn_Pet_Book_Panel.transform.GetChild(i).FindChild("Btn_Pet_Book_Select").gameObject.SetActive(true);
 
                 switch (PetTable[SelectedPetBook].grade)
