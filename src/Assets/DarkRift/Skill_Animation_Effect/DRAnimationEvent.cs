@@ -257,14 +257,14 @@ public class DRAnimationEvent : MonoBehaviour
 	
 	void OnRemoveEffectToNodeOnce(string effectName)
 	{
-		if(true == m_dictionary.ContainsKey(effectStr))
+		if(true == m_dictionary.ContainsKey(effectName))
 		{
-			m_dictionary.TryGetValue(effectStr, out particleSystem);
+			m_dictionary.TryGetValue(effectName, out particleSystem);
 			if(null != particleSystem)
 			{
 				Destroy(particleSystem);
 
-				m_dictionary.Remove(effectStr);
+				m_dictionary.Remove(effectName);
 			}
 		}
 	}
