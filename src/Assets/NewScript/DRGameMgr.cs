@@ -324,6 +324,7 @@ public partial class DRGameMgr : MonoBehaviour {
         StopMagnet();
         
         incrNitroTime -= TempIncrNitroTime;
+        TempIncrNitroTime = 0;
         if (incrNitroTime <= 0)
             incrNitroTime = 0;
 
