@@ -19,6 +19,16 @@ public class RankUpMyInfo : MonoBehaviour {
 
 	public void SetScore(int RankScore)
 	{
+		Score_Sprite_0.gameObject.SetActive(false);
+		Score_Sprite_1.gameObject.SetActive(false);
+		Score_Sprite_2.gameObject.SetActive(false);
+		Score_Sprite_3.gameObject.SetActive(false);
+		Score_Sprite_4.gameObject.SetActive(false);
+		Score_Sprite_5.gameObject.SetActive(false);
+		Score_Sprite_6.gameObject.SetActive(false);
+		Score_Sprite_8.gameObject.SetActive(false);
+		Score_Sprite_9.gameObject.SetActive(false);
+
 		if(RankScore/10000000 > 0)
 		{
 			Score_Sprite_0.gameObject.SetActive(true);
