@@ -60,6 +60,8 @@ public class DRFriendBoastInfo : MonoBehaviour {
 			if( info.memberInfo == null )
 			{
 				Debug.Log("info.memberInfo is null!!");
+				Destroy(TempObj);
+				continue;
 			}
 
 			TempObj.name = info.memberInfo.m_ServiceNo;
