@@ -127,7 +127,6 @@ public class HeldEffectData
 						heldEffect.index = functionData.index;
 						heldEffect.tableData = functionData;
 						heldEffect.HeldEffectRatio = data.tableData.held_ratio;
-						ServerWorkInfoList.Add(heldEffect);
 						InGameHeldEffectList.Add(heldEffect);
 					}
 				}
