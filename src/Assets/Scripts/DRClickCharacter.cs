@@ -804,11 +804,16 @@ public class DRClickCharacter : MonoBehaviour {
 		{
 			if(DRGameMgr.instance.GetGolds(true) < NextChar.upg_price)
 			{
+				Cha_Upgrade_Done.transform.FindChild("Btn_Price").gameObject.GetComponent<BoxCollider>().enabled = true;
+				Cha_Upgrade_Done.transform.FindChild("Cha_Upgrade_Btn").FindChild("Btn_Close").collider.enabled = true;
 				DRMainUIStateMgr.instance.OnPopupMsg(DRMainUIStateMgr.PopupState.Gold_Error,3);
 				return;
 			}else{
 				DRNetworkMgr.instance.SEND_PACKET_CG_GAME_CHARACTER_UPGRADE_SYN(OnCharacterID);
 			}
+		}else{
+			Cha_Upgrade_Done.transform.FindChild("Btn_Price").gameObject.GetComponent<BoxCollider>().enabled = true;
+			Cha_Upgrade_Done.transform.FindChild("Cha_Upgrade_Btn").FindChild("Btn_Close").collider.enabled = true;
 		}
 	}
 	
@@ -927,6 +932,9 @@ public class DRClickCharacter : MonoBehaviour {
 				}else{
 					character.HaveAndUnLockSetting(DRShowCharacterList.CharacterShowStyle.Have,CharacterTable[i_CharterIndex+1]);
 				}
+				HaveCharacterDictionary.Remove(i_CharterIndex);
+				HaveCharacterDictionary[i_CharterIndex+1] = character;
+				break;
 			}
 		}		
 	}
@@ -953,6 +961,9 @@ public class DRClickCharacter : MonoBehaviour {
 				}else{
 					character.HaveAndUnLockSetting(DRShowCharacterList.CharacterShowStyle.Have,CharacterTable[OnCharacterID]);
 				}
+				HaveCharacterDictionary.Remove(i_CharterIndex);
+				HaveCharacterDictionary[i_CharterIndex+1] = character;
+				break;
 			}
 		}		
 	}
