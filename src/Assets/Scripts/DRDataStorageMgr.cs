@@ -241,11 +241,11 @@ public class DRDataStorageMgr  {
     }
 
     public bool IsReviewRewardStep() {
-        return isGetReviewReward;
+        return isReviewRewardStep;
     }
 
     public void SetReviewRewardStep(bool i_On) {
-        isGetReviewReward = i_On;
+        isReviewRewardStep = i_On;
     }
 
     public int IsFirstInGame() {
@@ -461,7 +461,7 @@ public class DRDataStorageMgr  {
 
         for(int i=0;i<i_info.Length;i++) {
             if(i_info[i] != null) {
-                dictTagPlayHistory.Add(i_info[i].m_FriendUserNo, i_info[i]);
+                dictTagPlayHistory[i_info[i].m_FriendUserNo] = i_info[i];
             }
         }
     }
@@ -816,6 +816,7 @@ public class DRDataStorageMgr  {
 
     public void SetHighScore(int score) {
         Score = score;
+        HighScore = GetHighScore();
 
         if(Score > HighScore) {
             HighScore = Score;
@@ -849,7 +850,7 @@ public class DRDataStorageMgr  {
     // 기존 최고 스코어와 비교는 하지만 HighScore 를 셋팅하진 않는다.
     public bool OnlyCompareHighScore() {
         Debug.Log("OnlyCompareHighScore ====Score==== "+ Score);
-        GetHighScore();
+        HighScore = GetHighScore();
         if(Score > HighScore) {
             return true;
         }
@@ -2082,10 +2083,10 @@ public class DRDataStorageMgr  {
 
             FakeFriendInfo fakeFriend = new FakeFriendInfo();
             fakeFriend.Best_Score_info = i_info[i];
-            mapPlatformFakeFriendInfo_Etc.Add(i_info[i].m_ServiceNo, fakeFriend);
+            mapPlatformFakeFriendInfo_Etc[i_info[i].m_ServiceNo] = fakeFriend;
         }
 
-        SetFriendsListInfo(infos);
+        SetFriendsListInfo(infos.Where(x => x != null).ToArray());
     }
 
     public List<string> GetFakeFriendsIDList() {
@@ -2246,7 +2247,7 @@ public class DRDataStorageMgr  {
         }
 
         foreach(FakeFriendInfo info in mapPlatformTotalCurRankerInfo.Values) {
-            if(info.NickName == i_strID) {
+            if(info.Best_Score_info.m_ServiceNo == i_strID) {
                 return info.ImageUrl;
             }
         }
@@ -2261,7 +2262,7 @@ public class DRDataStorageMgr  {
         }
 
         foreach(FakeFriendInfo info in mapPlatformTotalCurRankerInfo.Values) {
-            if(info.NickName == i_strID) {
+            if(info.Best_Score_info.m_ServiceNo == i_strID) {
                 return info.NickName;
             }
         }
@@ -2641,9 +2642,9 @@ public class DRDataStorageMgr  {
 
             if(IsChangeVersion(iFirstCur, iFirstMin)) {
                 bChange = true;
-            } else if(IsChangeVersion(iSecondCur, iSecondMin)) {
+            } else if(iFirstCur == iFirstMin && IsChangeVersion(iSecondCur, iSecondMin)) {
                 bChange = true;
-            } else if(IsChangeVersion(iThirdCur, iThirdMin)) {
+            } else if(iFirstCur == iFirstMin && iSecondCur == iSecondMin && IsChangeVersion(iThirdCur, iThirdMin)) {
                 bChange = true;
             }
 
