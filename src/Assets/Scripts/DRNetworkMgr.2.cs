@@ -451,19 +451,19 @@ public partial class DRNetworkMgr : MonoBehaviour
 
         DRMainUIStateMgr.instance.SetPanelState(DRMainUIStateMgr.PopupPanelState.RelicPanel);
         UnityEngine.Debug.Log("RelicNewIndex; ============" + iReliccreat);
-        if (DRGameMgr.instance.GetEquipRelic(1).Index == DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 && ackItemEquipInfo != null && DRGameMgr.instance.GetEquipRelic(1).Index == iReliccreat)
+        if (DRGameMgr.instance.GetEquipRelic(1).Index / 10 == iReliccreat / 10 && ackItemEquipInfo != null && DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 == iReliccreat)
         {
             DRGameMgr.instance.EquipRelic(1, DRGameMgr.instance.relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1]);
             DRMainUIStateMgr.instance.BLD_Relic.GetComponent<DRClickRelic>().RelicEquipSlot1.gameObject.name = DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1.ToString();
         }
 
-        if (DRGameMgr.instance.GetEquipRelic(2).Index == DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 && ackItemEquipInfo != null && DRGameMgr.instance.GetEquipRelic(2).Index == iReliccreat)
+        if (DRGameMgr.instance.GetEquipRelic(2).Index / 10 == iReliccreat / 10 && ackItemEquipInfo != null && DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 == iReliccreat)
         {
             DRGameMgr.instance.EquipRelic(2, DRGameMgr.instance.relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2]);
             DRMainUIStateMgr.instance.BLD_Relic.GetComponent<DRClickRelic>().RelicEquipSlot2.gameObject.name = DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2.ToString();
         }
 
-        if (DRGameMgr.instance.GetEquipRelic(3).Index == DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 && ackItemEquipInfo != null && DRGameMgr.instance.GetEquipRelic(3).Index == iReliccreat)
+        if (DRGameMgr.instance.GetEquipRelic(3).Index / 10 == iReliccreat / 10 && ackItemEquipInfo != null && DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 == iReliccreat)
         {
             DRGameMgr.instance.EquipRelic(3, DRGameMgr.instance.relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3]);
             DRMainUIStateMgr.instance.BLD_Relic.GetComponent<DRClickRelic>().RelicEquipSlot3.gameObject.name = DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3.ToString();
