@@ -160,9 +160,9 @@ public class DRQuestData
         if (DRGameMgr.instance.petTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iPetIndex))
             DRGameMgr.instance.petTableData.TryGetValue(DRDataStorageMgr.instance.GetEquipItemInfo().m_iPetIndex, out petEquip);
 
-        if (chra.Type == carra.Type)
+        if (CharacterIndex == 0 || chra != null && carra != null && chra.Type == carra.Type)
             equipOk = true;
-        if (petData.pet_index == petEquip.pet_index)
+        if (PetIndex == 0 || petData != null && petEquip != null && petData.pet_index == petEquip.pet_index)
             equipOkPet = true;
 
         if (equipOk && equipOkPet)
@@ -830,6 +830,9 @@ public class DRQuestData
 
     void CheckCompleteQuest(Dictionary<int ,QuestInfo> dic)
     {
+        if (dic == null)
+            return;
+
         foreach (QuestInfo info in dic.Values)
         {
             if (info.TableData.Func_Type_V1 == (int)QuestFuncType.InGameDepth ||
@@ -877,7 +880,7 @@ public class DRQuestData
 
         LoginAchievementQuestInfo = info;
 
-        for (byte i = 0; i < LoginAchievementQuestInfo.Length; i++)
+        for (int i = 0; i < LoginAchievementQuestInfo.Length; i++)
         {
         }
     }
@@ -1170,6 +1173,7 @@ public class DRQuestData
                     if (questInfo.TableData.Group_index == table.Group_index)
                     {
                         info = questInfo;
+                        AchievementQuestDictionary.Remove(info.Index);
                         info.Index = table.index;
                         info.QuestState = 0;
                         info.TableData = table;
@@ -1260,7 +1264,7 @@ public class DRQuestData
         QuestInfo info = null;
         foreach (QuestInfo questInfo in AchievementQuestDictionary.Values)
         {
-            if (questInfo.TableData.Group_index == table.Group_index)
+            if (table != null && questInfo.TableData.Group_index == table.Group_index)
             {
                 AchievementQuestDictionary.TryGetValue(questInfo.TableData.index, out info);
             }
