@@ -52,7 +52,7 @@ public class DRTileEraseMgr : MonoBehaviour
             TileSystem rts = DRGameMgr.instance.GetRTS(mapIndex);
             TileData td = rts.GetTile(maprow, nextColumn);
 
-            if (nextColumn > 0 && td != null)
+            if (nextColumn > 0 && td != null && td.HasGameObject)
             {
                 DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
                 if (td.HasGameObject && stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
@@ -69,7 +69,7 @@ public class DRTileEraseMgr : MonoBehaviour
             nextColumn += termCount;
             td = rts.GetTile(maprow, nextColumn);
 
-            if (nextColumn < 13 && td != null)
+            if (nextColumn < 13 && td != null && td.HasGameObject)
             {
                 DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
                 if (td.HasGameObject && stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
@@ -118,8 +118,8 @@ public class DRTileEraseMgr : MonoBehaviour
             int maprow = nextRow % 250;
 
             TileSystem rts = DRGameMgr.instance.GetRTS(mapIndex);
-            TileData td = rts.GetTile(maprow, column);
-            if (td != null)
+            TileData td = (rts != null) ? rts.GetTile(maprow, column) : null;
+            if (td != null && td.HasGameObject)
             {
                 DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
                 if (td.HasGameObject && stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
@@ -138,9 +138,9 @@ public class DRTileEraseMgr : MonoBehaviour
             maprow = nextRow % 250;
 
             rts = DRGameMgr.instance.GetRTS(mapIndex);
-            td = rts.GetTile(maprow, column);
+            td = (rts != null) ? rts.GetTile(maprow, column) : null;
 
-            if (td != null)
+            if (td != null && td.HasGameObject)
             {
                 DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
                 if (td.HasGameObject && stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
@@ -244,7 +244,7 @@ public class DRTileEraseMgr : MonoBehaviour
             if (nextColumn > 0)
             {
                 td = rts.GetTile(row, nextColumn);
-                if (td != null)
+                if (td != null && td.HasGameObject)
                 {
                     DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
                     if (td.HasGameObject && stoneTable[tileGameData.Index].Type != DRTileData.DRTILE_TYPE.DRTILE_BARRICADE)
@@ -260,7 +260,7 @@ public class DRTileEraseMgr : MonoBehaviour
             {
                 td = rts.GetTile(row, nextColumn);
 
-                if (td != null)
+                if (td != null && td.HasGameObject)
                 {
                     DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
                     if (td.HasGameObject && stoneTable[tileGameData.Index].Type != DRTileData.DRTILE_TYPE.DRTILE_BARRICADE)
