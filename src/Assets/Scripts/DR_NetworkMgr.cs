@@ -282,6 +282,8 @@ public partial class DRNetworkMgr : MonoBehaviour
             if (DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems == null)
             {
                DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems = m_MemberItemInfo.m_BoosterItems;
+               DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem(m_MemberItemInfo.m_BoosterItems[0].m_iItemIndex, true, 
+                  m_MemberItemInfo.m_BoosterItems[0].m_iQuantity);
             }
             else
             {
