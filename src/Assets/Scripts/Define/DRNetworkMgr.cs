@@ -471,7 +471,8 @@ public partial class DRNetworkMgr : MonoBehaviour
             }
             RelicUI.GetComponent<DRClickRelic>().RelicEquipSlot1.collider.enabled = true;
 
-            DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 = DRGameMgr.instance.relicTableData[iRelicIndex].Index;
+            if (DRDataStorageMgr.instance.GetEquipItemInfo() != null)
+                DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 = DRGameMgr.instance.relicTableData[iRelicIndex].Index;
         }
         else if(iSlotIndex == 2)
         {
@@ -493,7 +494,8 @@ public partial class DRNetworkMgr : MonoBehaviour
             }
             RelicUI.GetComponent<DRClickRelic>().RelicEquipSlot2.collider.enabled = true;
 
-            DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 = DRGameMgr.instance.relicTableData[iRelicIndex].Index;
+            if (DRDataStorageMgr.instance.GetEquipItemInfo() != null)
+                DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 = DRGameMgr.instance.relicTableData[iRelicIndex].Index;
         }
         else if (iSlotIndex == 3)
         {
@@ -515,7 +517,8 @@ public partial class DRNetworkMgr : MonoBehaviour
             }
             RelicUI.GetComponent<DRClickRelic>().RelicEquipSlot3.collider.enabled = true;
 
-            DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 = DRGameMgr.instance.relicTableData[iRelicIndex].Index;
+            if (DRDataStorageMgr.instance.GetEquipItemInfo() != null)
+                DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 = DRGameMgr.instance.relicTableData[iRelicIndex].Index;
         }
 
         RelicUI.GetComponent<DRClickRelic>().StateChange(DRClickRelic.ButtonState.EQUIP);
