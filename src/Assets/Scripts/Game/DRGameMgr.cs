@@ -287,6 +287,7 @@ public partial class DRGameMgr : MonoBehaviour {
 		if (!DRDataStorageMgr.instance.IsGuest()){
 			if (DRDataStorageMgr.instance.GetRevialCount() >= 3 || DRDataStorageMgr.instance.GetMemberInfo().m_iDrillStone <= 5 + DRDataStorageMgr.instance.GetRevialCount() * 5) {
 				Application.LoadLevel("Result");
+				yield break;
 			}
 
 			OnAliveInit();
