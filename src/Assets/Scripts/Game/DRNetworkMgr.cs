@@ -313,6 +313,7 @@ public partial class DRNetworkMgr : MonoBehaviour
             if (DRGameMgr.instance.GetEquipRelic(2).Index == DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 && tmpEquipInfo != null)
             {
                 DRGameMgr.instance.EquipRelic(2, DRGameMgr.instance.relicTableData[tmpEquipInfo.m_iRelicIndex2]);
+                DRMainUIStateMgr.instance.BLD_Relic.GetComponent<DRClickRelic>().RelicEquipSlot2.name = tmpEquipInfo.m_iRelicIndex2.ToString();
             }
             if (DRGameMgr.instance.GetEquipRelic(3).Index == DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 && tmpEquipInfo != null)
             {
