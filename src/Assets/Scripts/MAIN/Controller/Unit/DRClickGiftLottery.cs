@@ -96,6 +96,8 @@ public class DRClickGiftLottery : MonoBehaviour
 		for (int i=0;i<=num-1;i++)
 		{
 			rand = UnityEngine.Random.Range(minValue, maxValue);
+			while (maxValue - minValue >= num && Array.IndexOf(canyu, rand, 0, i) >= 0)
+				rand = UnityEngine.Random.Range(minValue, maxValue);
 			canyu[i] = rand;
 		}
 		return canyu;
@@ -426,7 +428,7 @@ public class DRClickGiftLottery : MonoBehaviour
 		switch(DRMainUIStateMgr.instance.GiftLotteryTable[m_data.m_PickIndex].gift_func)
 		{
 		case "Item":                                             //道具
-			if (m_data.m_MemberItemInfo == null || m_data.m_MemberItemInfo.m_BoosterItems == null)
+			if (m_data.m_MemberItemInfo == null)
 				yield break;
             DRPluginMgr.instance.retention("giftbox_boost");
             giftRewardType = eRewardType.RewardType_BoostItem;
@@ -439,9 +441,9 @@ public class DRClickGiftLottery : MonoBehaviour
 			if(DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems == null)
 				DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems = m_data.m_MemberItemInfo.m_BoosterItems;
 
-				m_data.m_MemberItemInfo.m_BoosterItems[0].m_iItemIndex = DRMainUIStateMgr.instance.GiftLotteryTable[PickValue].func_v1;
-				Debug.Log("m_data.m_MemberItemInfo.m_BoosterItems[0].m_iItemIndex = " +  m_data.m_MemberItemInfo.m_BoosterItems[0].m_iItemIndex);
-				DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem_GACHYA(m_data.m_MemberItemInfo.m_BoosterItems[0].m_iItemIndex, 1); //抽到道具-放到背包裡
+				int giftItemIndex = DRMainUIStateMgr.instance.GiftLotteryTable[PickValue].func_v1;
+				Debug.Log("giftItemIndex = " +  giftItemIndex);
+				DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem_GACHYA(giftItemIndex, 1); //抽到道具-放到背包裡
 			break;
 		case "PKG_Gold":															//金礦
             DRPluginMgr.instance.retention("giftbox_gold");
