@@ -623,7 +623,7 @@ public partial class DRGameMgr : MonoBehaviour
                 Application.loadedLevelName != "title")
             {
                 // 장착 리스트 체크
-                if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1))
+                if(DRDataStorageMgr.instance.GetEquipItemInfo() != null && relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1))
                     EquipRelic(1, relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1]);
             }
             
@@ -639,7 +639,7 @@ public partial class DRGameMgr : MonoBehaviour
                 Application.loadedLevelName != "title")
             {
                 // 장착 리스트 체크
-                if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2))
+                if(DRDataStorageMgr.instance.GetEquipItemInfo() != null && relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2))
                     EquipRelic(2, relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2]);
             }
         }
@@ -654,7 +654,7 @@ public partial class DRGameMgr : MonoBehaviour
                 Application.loadedLevelName != "title")
             {
                 // 장착 리스트 체크
-                if (relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3))
+                if (DRDataStorageMgr.instance.GetEquipItemInfo() != null && relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3))
                     EquipRelic(3, relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3]);
             }
         }
