@@ -216,6 +216,7 @@ public class DRClickMail : MonoBehaviour
 			obj_mailChild.GetComponent<DRShowMailList>().scriptClickMail = gameObject.GetComponent<DRClickMail>();
 		}
 
+		mapMailChild[obj_mailChild.name] = obj_mailChild;
 		obj_mailChild.GetComponent<DRShowMailList>().MailNoteLabel.text = string.Empty;
 		obj_mailChild.GetComponent<DRShowMailList>().MailTitleLabel.text = "MAIL LODING...";
 		obj_mailChild.GetComponent<DRShowMailList>().MailIcon_Sprite.SetActive(false);
@@ -285,6 +286,7 @@ public class DRClickMail : MonoBehaviour
 				obj_mailChild.GetComponent<DRShowMailList>().scriptClickMail = gameObject.GetComponent<DRClickMail>();
 
 				scriptMail = obj_mailChild.GetComponent<DRShowMailList>();
+				mapMailChild[obj_mailChild.name] = obj_mailChild;
 			}
 
 			if(scriptMail != null)
