@@ -21,6 +21,7 @@ public class DRMainUIControl : MonoBehaviour {
 
 	public MainUIState currentMainState;	//현재 상단바 UI 상태
 	public MainUIState prvMainState;		//이전 상단바 UI 상태
+	private MainUIState rankingReturnState = MainUIState.Base;
 	
 	public BasePanelControl Main_BasePanel;	//기본 UI
 	public DRUnitSystem Main_UnitSystem;	//캐릭터 UI
@@ -228,13 +229,14 @@ public class DRMainUIControl : MonoBehaviour {
 	
 	public void OpenRankingUserInfoPanel()
 	{
+		rankingReturnState = currentMainState;
 		SetState(MainUIState.RankingUserInfo);
 		ChangeMainUI();
 	}
 	
 	public void CloseRankingUserInfoPanel()
 	{
-		SetState(prvMainState);
+		SetState(rankingReturnState);
 		ChangeMainUI();
 	}
 	
