@@ -13,6 +13,7 @@ public class Lobby2Tests
 	public void RankingFirstPageBringsTheMembersOwnLine()
 	{
 		Session.Lobby();
+		Assert.False(Session.Find<DRClickRanking>().Dummy.activeSelf, "the board is laid out before the member's own line has come");
 		Session.Send("BLD_Ranking", "Click_1st_Btn");
 		Assert.True(Host.RunUntil(() => !Session.Find<DRClickRanking>().Rank_Loading_Circle_Panel.activeSelf, 300), "the total ranking answer lands");
 		Assert.Equal(DRDataStorageMgr.instance.UserNo, DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_UserNo);

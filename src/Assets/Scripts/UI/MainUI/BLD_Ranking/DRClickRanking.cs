@@ -127,9 +127,11 @@ public partial class DRClickRanking : MonoBehaviour
 			Debug.Log(" MyScroeBoard.name="+MyScroeBoard.name);
 			DRShowMainRankList TempScript = MyScroeBoard.GetComponent<DRShowMainRankList>();
 			Debug.Log(" DRPlatformMgr.instance.GetLocalUserInfo().nickNam="+DRPlatformMgr.instance.GetLocalUserInfo().nickName);
-			Debug.Log(" DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_i64Rank="+DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_i64Rank);
-			Debug.Log ("  DRDataStorageMgr.instance.GetBestMyScoreInfoList()=" +  DRDataStorageMgr.instance.GetBestMyScoreInfoList ());
-			TempScript.DataSetting(DRPlatformMgr.instance.GetLocalUserInfo().nickName,  (int)DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_i64Rank, DRDataStorageMgr.instance.GetBestMyScoreInfoList());
+			if (DRDataStorageMgr.instance.GetBestMyScoreInfoList() != null) {
+				Debug.Log(" DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_i64Rank="+DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_i64Rank);
+				Debug.Log ("  DRDataStorageMgr.instance.GetBestMyScoreInfoList()=" +  DRDataStorageMgr.instance.GetBestMyScoreInfoList ());
+				TempScript.DataSetting(DRPlatformMgr.instance.GetLocalUserInfo().nickName,  (int)DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_i64Rank, DRDataStorageMgr.instance.GetBestMyScoreInfoList());
+			}
 		}
 
 		Dummy.SetActive (false);
@@ -206,13 +208,13 @@ public partial class DRClickRanking : MonoBehaviour
 
 			if (i < BestScoreInfoListCnt)
 			{
-				TempScript.User_Name_Label.text = DRDataStorageMgr.instance.GetBestScoreInfoList()[i].m_ServiceNo;
-				TempScript.SetScore(DRDataStorageMgr.instance.GetBestScoreInfoList()[i].m_Score);
-				TempScript.SetRankNumber((int)DRDataStorageMgr.instance.GetBestScoreInfoList()[i].m_i64Rank);
-				TempScript.SetDeepLabel(DRDataStorageMgr.instance.GetBestScoreInfoList()[i].m_Deep);
-				TempScript.SetLevelLabel(DRDataStorageMgr.instance.GetBestScoreInfoList()[i].m_Level);
+				TempScript.User_Name_Label.text = DRDataStorageMgr.instance.GetCurBestPageScoreInfoList()[i].m_ServiceNo;
+				TempScript.SetScore(DRDataStorageMgr.instance.GetCurBestPageScoreInfoList()[i].m_Score);
+				TempScript.SetRankNumber((int)DRDataStorageMgr.instance.GetCurBestPageScoreInfoList()[i].m_i64Rank);
+				TempScript.SetDeepLabel(DRDataStorageMgr.instance.GetCurBestPageScoreInfoList()[i].m_Deep);
+				TempScript.SetLevelLabel(DRDataStorageMgr.instance.GetCurBestPageScoreInfoList()[i].m_Level);
 
-				TempScript.DataSetting (DRDataStorageMgr.instance.GetBestScoreInfoList ()[i].m_ServiceNo, (int)DRDataStorageMgr.instance.GetBestScoreInfoList () [i].m_i64Rank, DRDataStorageMgr.instance.GetBestScoreInfoList () [i]);								
+				TempScript.DataSetting (DRDataStorageMgr.instance.GetCurBestPageScoreInfoList ()[i].m_ServiceNo, (int)DRDataStorageMgr.instance.GetCurBestPageScoreInfoList () [i].m_i64Rank, DRDataStorageMgr.instance.GetCurBestPageScoreInfoList () [i]);								
 			}
 
 			Debug.Log(" BestScoreInfoListLength="+BestScoreInfoListCnt);
@@ -554,7 +556,7 @@ public partial class DRClickRanking : MonoBehaviour
 			}
 			else 
 			{
-				TempScript.DataSetting(friendInfo.Best_Score_info.m_ServiceNo, (int)friendInfo.Best_Score_info.m_i64Rank, DRDataStorageMgr.instance.GetBestMyScoreInfoList());
+				TempScript.DataSetting(friendInfo.Best_Score_info.m_ServiceNo, (int)friendInfo.Best_Score_info.m_i64Rank, friendInfo.Best_Score_info);
 				if(DRGameMgr.instance.characterTableData.ContainsKey(friendInfo.Best_Score_info.m_CharacterIndex))
 				{
 					DRCharacterData temoCharacterData;
