@@ -1644,8 +1644,6 @@ public class DRResultUIInfo : MonoBehaviour
 
                 yield return new WaitForSeconds(ResultAniDelay);
 
-                DRGameMgr.instance.AddGolds((int)Cha_GetRate_Gold, true);
-
                 // 증가수치 연출
                 TempGold = ShowGoldText;
                 ShowGoldText += (int)Cha_GetRate_Gold;
@@ -1687,7 +1685,6 @@ public class DRResultUIInfo : MonoBehaviour
             {
                 // 아이콘 연출
                 yield return new WaitForSeconds(ResultIconDelay);
-                DRGameMgr.instance.AddGolds((int)Pet_GetRate_Gold, true);
                 GoldEffect2.SetActive(true);
                 ResultGold.transform.FindChild("Jun_Result_Gold_02").gameObject.SetActive(true);
                 ResultGold.transform.FindChild("Result_Plus").gameObject.SetActive(false);
@@ -1737,7 +1734,6 @@ public class DRResultUIInfo : MonoBehaviour
             {
                 // 아이콘 연출
                 yield return new WaitForSeconds(ResultIconDelay);
-                DRGameMgr.instance.AddGolds((int)Relic_GetRate_Gold, true);
                 GoldEffect3.SetActive(true);
                 ResultGold.transform.FindChild("Jun_Result_Gold_03").gameObject.SetActive(true);
                 ResultGold.transform.FindChild("Result_Plus").gameObject.SetActive(false);
@@ -1787,7 +1783,6 @@ public class DRResultUIInfo : MonoBehaviour
             {
                 // 아이콘 연출
                 yield return new WaitForSeconds(ResultIconDelay);
-                DRGameMgr.instance.AddGolds((int)Item_GetRate_Gold, true);
                 GoldEffect4.SetActive(true);
                 ResultGold.transform.FindChild("Jun_Result_Gold_04").gameObject.SetActive(true);
                 ResultGold.transform.FindChild("Result_Plus").gameObject.SetActive(false);
@@ -1837,7 +1832,6 @@ public class DRResultUIInfo : MonoBehaviour
             {
                 // 아이콘 연출
                 yield return new WaitForSeconds(ResultIconDelay);
-                DRGameMgr.instance.AddGolds((int)Event_GetRate_Gold, true);
                 GoldEffect5.SetActive(true);
                 ResultGold.transform.FindChild("Jun_Result_Gold_05").gameObject.SetActive(true);
                 ResultGold.transform.FindChild("Result_Plus").gameObject.SetActive(false);
