@@ -107,7 +107,7 @@ public partial class DRNetworkMgr : MonoBehaviour
                     {
                         tempMyCounnt = OneItem.m_iQuantity;
 
-                        int tempcount = tempCount;
+                        int tempcount = tempMyCounnt + tempCount;
 
                         DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem(tempBoostItem, true, tempcount - tempMyCounnt);
                         break;
@@ -124,7 +124,7 @@ public partial class DRNetworkMgr : MonoBehaviour
                     if (OneItem.m_iItemIndex == tempBoostItem)
                     {
                         
-                        DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems[ad].m_iQuantity = tempCount;
+                        DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems[ad].m_iQuantity += tempCount;
 
                         isnotAddItem = false;
                         break;
