@@ -25,6 +25,7 @@ public class DRMainVoiceMgr : MonoBehaviour
 			if( s_Instance == null )
 			{
 				GameObject go = new GameObject("DRMainVoiceMgr");
+				go.AddComponent( typeof(AudioSource) );
 				s_Instance = go.AddComponent( typeof(DRMainVoiceMgr) ) as DRMainVoiceMgr;
 			}
 
