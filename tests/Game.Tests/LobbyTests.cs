@@ -267,7 +267,8 @@ public class LobbyTests
 
 		Equipped().m_iRelicIndex1 = 40101;
 		Session.Send("BLD_Relic", "OnEquip");
-		Assert.Equal("装备栏已满。", Popup());
+		Assert.True(Session.Active("Popup_Msg_Panel"), "the locked second slot is offered for unlocking");
+		Assert.NotEqual("装备栏已满。", Popup());
 		Host.RunFrames(30);
 		Assert.Equal(40101, Equipped().m_iRelicIndex1);
 		Assert.Equal(0, Equipped().m_iRelicIndex2);

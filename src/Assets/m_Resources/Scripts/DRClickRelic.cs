@@ -542,12 +542,14 @@ public class DRClickRelic : MonoBehaviour
             DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 > 0)
         {
             UnlockButton2();
+            return;
         }
         if (DRDataStorageMgr.instance.GetEquipItemInfo().m_bIsUnlockRelic3 == 0 &&
             DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 > 0 &&
             DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 > 0)
         {
             UnlockButton3();
+            return;
         }
         int SlotIndex = DRGameMgr.instance.EmptyEquipRelic();
         if (SlotIndex == 0)
@@ -1261,14 +1263,14 @@ public class DRClickRelic : MonoBehaviour
             DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 == Change_Relic_ID)
         {
             Dictionary<int, DRRelicListData> Table = (Dictionary<int, DRRelicListData>)DRGameTableMgr.instance.GetTable(DRGameTableMgr.TableDefine.RelicListTable);
-            DRGameMgr.instance.EquipRelic(1, Table[i_RelicIndex]);
+            DRGameMgr.instance.EquipRelic(2, Table[i_RelicIndex]);
             check = true;
         }
         else if (DRDataStorageMgr.instance.GetEquipItemInfo() != null &&
            DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 == Change_Relic_ID)
         {
             Dictionary<int, DRRelicListData> Table = (Dictionary<int, DRRelicListData>)DRGameTableMgr.instance.GetTable(DRGameTableMgr.TableDefine.RelicListTable);
-            DRGameMgr.instance.EquipRelic(1, Table[i_RelicIndex]);
+            DRGameMgr.instance.EquipRelic(3, Table[i_RelicIndex]);
             check = true;
         }
         if (RelicListTable.ContainsKey(IndexRefer[SelectedRelic]) && IndexRefer[SelectedRelic] == Change_Relic_ID)
