@@ -87,7 +87,10 @@ namespace Common.Packet
 			Info.m_iReasonNo = m_iReasonNo;
 			Info.m_FromUserNo = m_FromUserNo;
 			Info.m_IsRead = m_IsRead;
+			Info.m_ContentsIndex = m_ContentsIndex;
 			Info.m_EventNo = m_EventNo;
+			if (Info.m_AttachInfo == null)
+				Info.m_AttachInfo = new CS_MAIL_ATTACH_INFO();
 			m_AttachInfo.CopyTo(Info.m_AttachInfo);
 			Info.m_sTitle = m_sTitle;
 			Info.m_sFooter = m_sFooter;
