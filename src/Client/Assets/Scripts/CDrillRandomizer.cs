@@ -82,7 +82,8 @@ namespace Common.Util
 		public void Clear()
 		{    
 			m_ProbList.Clear(); 
-			m_Rand = null;
+			m_iSumProb = 0;
+			m_Rand = new Random();
 		}
 	}
 }
