@@ -164,9 +164,6 @@ public class DRPluginMgr : MonoBehaviour
 
     public void CancelAllNotifications()
     {
-        if (currentNotificationIDs.Count == 0)
-            return;
-
         List<int> tempID = new List<int>();
         tempID.AddRange(currentNotificationIDs);
 
