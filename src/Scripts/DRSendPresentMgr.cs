@@ -148,6 +148,9 @@ public class DRSendPresentMgr : MonoBehaviour {
         {
             yield return new WaitForSeconds(0.05f);
 
+            if(info.memberInfo == null)
+                continue;
+
             TempObj = Instantiate(giftDrillStone.Friend_Gift_Child) as GameObject;
 
             TempObj.name = info.memberInfo.m_ServiceNo;
