@@ -120,6 +120,11 @@ public class DRShowPetList : MonoBehaviour
                     DirectBuy_CashPrice.text = PetData.upg_cashprice.ToString();
                     DirectSellIndex = data.Index;
                     DirectSellStart = true;                    
+                    if (enabled && gameObject.activeInHierarchy)
+                    {
+                        CancelInvoke("DirectEndTimeCheck");
+                        InvokeRepeating("DirectEndTimeCheck", 0.0f, 1.0f);
+                    }
                     break;
                 }
             }
