@@ -235,7 +235,8 @@ public class DRPlatformMgr : MonoBehaviour
 
     public void LocalUser()
     {
-        DRTitleScene titleSceneScript = GameObject.Find("DRTtile").GetComponent<DRTitleScene>();
+        GameObject titleSceneObj = GameObject.Find("DRTtile");
+        DRTitleScene titleSceneScript = titleSceneObj != null ? titleSceneObj.GetComponent<DRTitleScene>() : null;
 
         if (titleSceneScript != null)
         {
