@@ -55,6 +55,7 @@ public class DRWebTextureLoader : MonoBehaviour {
 			yield return www;			
 			if (www.error == null)
 			{
+				if (this.mTex != null) Destroy(this.mTex);
 				this.mTex = www.texture;
 			} else {
 				mTex = null;
