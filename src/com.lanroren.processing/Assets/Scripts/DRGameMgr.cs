@@ -236,6 +236,7 @@ public partial class DRGameMgr : MonoBehaviour {
 		switch(i_Slot)
 		{
 		case 1:
+				equipRelic1.Setup(relic);
 				DRItemMgr.instance.ApplyRelicSlot(0, relic);
 				DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 = relic.Index;
 			break;
