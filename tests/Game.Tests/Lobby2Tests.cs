@@ -13,6 +13,7 @@ public class Lobby2Tests
 	public void RankingFirstPageBringsTheMembersOwnLine()
 	{
 		Session.Lobby();
+		Assert.False(Session.Find<DRClickRanking>().Dummy.activeSelf, "the board is laid out before the member's own line has come");
 		Session.Send("BLD_Ranking", "Click_1st_Btn");
 		Assert.True(Host.RunUntil(() => !Session.Find<DRClickRanking>().Rank_Loading_Circle_Panel.activeSelf, 300), "the total ranking answer lands");
 		Assert.Equal(DRDataStorageMgr.instance.UserNo, DRDataStorageMgr.instance.GetBestMyScoreInfoList().m_UserNo);
@@ -104,6 +105,21 @@ public class Lobby2Tests
 		Assert.False(Session.Active("NoticeObject"));
 		Assert.False(Session.Active("AttendanceReward"));
 		Assert.Equal(stones + 1, DRDataStorageMgr.instance.GetMemberInfo().m_iDrillStone);
+	}
+
+	// a booster day's reward (day 3: one HP potion) adds to the potions the member holds
+	[Fact]
+	public void AttendanceBoosterRewardAddsToTheHeldItems()
+	{
+		Session.Lobby();
+		Common.Packet.CS_ITEM_INFO potion = new Common.Packet.CS_ITEM_INFO();
+		potion.m_iItemIndex = 110030;
+		potion.m_iQuantity = 2;
+		DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems = new[] { potion };
+		PlayerPrefs.SetInt("Dailygift", 3);
+		Session.Send("AttendanceRewardSystem", "Close");
+		Host.RunFrames(30);
+		Assert.Equal(3, potion.m_iQuantity);
 	}
 
 	[Fact]
