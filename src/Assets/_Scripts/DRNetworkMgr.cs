@@ -97,7 +97,6 @@ public partial class DRNetworkMgr : MonoBehaviour
             int tempBoostItem = DRDataStorageMgr.instance.questData.QuestAchievementTable[questIndex].Func_v1;
 
             int tempCount = DRDataStorageMgr.instance.questData.QuestAchievementTable[questIndex].Func_v2;
-            int tempMyCounnt = 0;
 
             if (DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems != null)
             {
@@ -105,11 +104,7 @@ public partial class DRNetworkMgr : MonoBehaviour
                 {
                     if (OneItem.m_iItemIndex == tempBoostItem)
                     {
-                        tempMyCounnt = OneItem.m_iQuantity;
-
-                        int tempcount = tempMyCounnt + tempCount;
-
-                        DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem(tempBoostItem, true, tempcount - tempMyCounnt);
+                        DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem(tempBoostItem, true, tempCount);
                         break;
 
                     }

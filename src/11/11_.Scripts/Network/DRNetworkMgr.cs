@@ -149,7 +149,6 @@ public partial class DRNetworkMgr : MonoBehaviour
             {
                 int itemTemp = DRGameMgr.instance.AttendanceRewardTable[attendenceCount].Reward_func;
                 int temp = Int32.Parse(DRGameMgr.instance.AttendanceRewardTable[attendenceCount].Daily_desc);
-                int tempitemCount = 0;
 
                 if (DRDataStorageMgr.instance.GetMemberItemInfo().m_BoosterItems != null)
                 {
@@ -157,9 +156,7 @@ public partial class DRNetworkMgr : MonoBehaviour
                     {
                         if (item.m_iItemIndex == itemTemp)
                         {
-                            tempitemCount = item.m_iQuantity;
-                            int setCount = tempitemCount + temp;
-                            DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem(itemTemp, true, setCount- tempitemCount);
+                            DRMainUIStateMgr.instance.BLD_Store.GetComponent<DRClickShop>().AddStackItem(itemTemp, true, temp);
                             break;
                         }                                         
                     }
