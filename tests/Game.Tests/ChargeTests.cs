@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// The server stand-in charges what the lobby buys by the shipped table rows, and refuses what the member's record can't pay (issue 13).
+// The server stand-in charges what the lobby buys by the shipped table rows, and refuses what the member's record can't pay.
 public class ChargeTests
 {
 	// a booster costs its Item row's price, a game's start one drill ticket: the answers carry the charged record

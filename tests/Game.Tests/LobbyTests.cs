@@ -3,7 +3,7 @@ using Common.Packet;
 using UnityEngine;
 using Xunit;
 
-// The lobby's jobs (issue 8, jobs 1-7), played from a member login as a person touches them.
+// The lobby's jobs, played from a member login as a person touches them.
 public class LobbyTests
 {
 	internal static CS_MEMBER_INFO Member()
