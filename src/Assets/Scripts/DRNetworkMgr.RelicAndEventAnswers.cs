@@ -363,8 +363,8 @@ public partial class DRNetworkMgr : MonoBehaviour
 
         clickRelic.SetIdentifyRelicID(iReliccreat); // 해당 슬롯에 Select로 표시되는 새로운 유리(게이지바 연출 후 True가 됨)
         UnityEngine.Debug.Log("RelicNewIndex=====" + iReliccreat);
-        bool isSameMaxTable1234 = false;
-        int index12344 = 0;
+        bool isSameMaxTableNew = false;
+        int relicItemIndex = 0;
         int preRelicIndex = 0;
         if (DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems != null)
         {
@@ -372,24 +372,24 @@ public partial class DRNetworkMgr : MonoBehaviour
             {
                 if (DRGameMgr.instance.relicTableData[item.m_iItemIndex].maxlv_index == DRGameMgr.instance.relicTableData[iReliccreat].maxlv_index)
                 {
-                    isSameMaxTable1234 = true;
+                    isSameMaxTableNew = true;
 
                     if (item.m_iItemIndex == clickRelic.RelicIndex) //내가 등록한 유리를 감정할 시
                     {
                         clickRelic.RelicIndex = iReliccreat;
-                        DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems[index12344].m_iItemIndex = iReliccreat;
+                        DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems[relicItemIndex].m_iItemIndex = iReliccreat;
                     }
 
-                    if (iReliccreat != DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems[index12344].m_iItemIndex)
+                    if (iReliccreat != DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems[relicItemIndex].m_iItemIndex)
                     {
                         preRelicIndex = iReliccreat;
                     }
                     else
                     {
-                        preRelicIndex = DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems[index12344].m_iItemIndex;
+                        preRelicIndex = DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems[relicItemIndex].m_iItemIndex;
                     }
 
-                    DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems[index12344].m_iItemIndex = iReliccreat;
+                    DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems[relicItemIndex].m_iItemIndex = iReliccreat;
 
                     if (ackItemEquipInfo.m_iRelicIndex1 / 10 == preRelicIndex / 10)
                     {
@@ -407,11 +407,11 @@ public partial class DRNetworkMgr : MonoBehaviour
                     }
                     break;
                 }
-                index12344++;
+                relicItemIndex++;
             }
         }
 
-        if (!isSameMaxTable1234)
+        if (!isSameMaxTableNew)
         {
             if (DRDataStorageMgr.instance.GetMemberItemInfo() != null && DRDataStorageMgr.instance.GetMemberItemInfo().m_RelicItems != null)
             {
