@@ -8,7 +8,7 @@ using LitJson;
 
 public partial class DRNetworkMgr : MonoBehaviour
 {
-    public bool SEND_PACKET_CG_SYSTEM_ATTENDANCE_REWARD_SYNgai()
+    public bool TakeAttendanceRewardLocally()
     {
         CS_MEMBER_INFO tempMemberInfo = DRDataStorageMgr.instance.GetMemberInfo();
         DRMainUIStateMgr.instance.UpdateGiftPoint();

@@ -109,7 +109,7 @@ public class AttendanceRewardControll : MonoBehaviour {
 	{
 
 		//돈을 얻었다면 정보 갱신.
-		DRNetworkMgr.instance.SEND_PACKET_CG_SYSTEM_ATTENDANCE_REWARD_SYNgai();
+		DRNetworkMgr.instance.TakeAttendanceRewardLocally();
 		
 		DRMainUIStateMgr.instance.View_Camera.collider.enabled = true;
 		DRMainUIStateMgr.instance.MainUI_Camera.collider.enabled = true;
