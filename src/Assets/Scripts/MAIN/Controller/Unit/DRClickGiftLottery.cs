@@ -91,16 +91,16 @@ public class DRClickGiftLottery : MonoBehaviour
 
 	public int[] getRandomNum(int num, int minValue, int maxValue)
 	{
-		int[] canyu = new int[num];
+		int[] drawnNumbers = new int[num];
 		int rand = 0;
 		for (int i=0;i<=num-1;i++)
 		{
 			rand = UnityEngine.Random.Range(minValue, maxValue);
-			while (maxValue - minValue >= num && Array.IndexOf(canyu, rand, 0, i) >= 0)
+			while (maxValue - minValue >= num && Array.IndexOf(drawnNumbers, rand, 0, i) >= 0)
 				rand = UnityEngine.Random.Range(minValue, maxValue);
-			canyu[i] = rand;
+			drawnNumbers[i] = rand;
 		}
-		return canyu;
+		return drawnNumbers;
 	}
 	
 	public int getNum(int[] arrNum, int tmp, int minValue, int maxValue)
