@@ -55,7 +55,7 @@ public class DRTileEraseMgr : MonoBehaviour
             if (nextColumn > 0 && td != null && td.HasGameObject)
             {
                 DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
-                if (td.HasGameObject && stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
+                if (stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
                 {
                     td.gameObject.SetActive(false);
                     if (playerRow == maprow && nextColumn == playerColumn)
@@ -72,7 +72,7 @@ public class DRTileEraseMgr : MonoBehaviour
             if (nextColumn < 13 && td != null && td.HasGameObject)
             {
                 DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
-                if (td.HasGameObject && stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
+                if (stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
                 {
                     td.gameObject.SetActive(false);
                     if (playerRow == maprow && nextColumn == playerColumn)
@@ -122,7 +122,7 @@ public class DRTileEraseMgr : MonoBehaviour
             if (td != null && td.HasGameObject)
             {
                 DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
-                if (td.HasGameObject && stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
+                if (stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
                 {
                     td.gameObject.SetActive(false);
                     if (playerRow == maprow && column == playerColumn)
@@ -143,7 +143,7 @@ public class DRTileEraseMgr : MonoBehaviour
             if (td != null && td.HasGameObject)
             {
                 DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
-                if (td.HasGameObject && stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
+                if (stoneTable[tileGameData.Index].Type == DRTileData.DRTILE_TYPE.DRTILE_NORMAL)
                 {
                     td.gameObject.SetActive(false);
                     if (playerRow == maprow && column == playerColumn)
@@ -247,7 +247,7 @@ public class DRTileEraseMgr : MonoBehaviour
                 if (td != null && td.HasGameObject)
                 {
                     DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
-                    if (td.HasGameObject && stoneTable[tileGameData.Index].Type != DRTileData.DRTILE_TYPE.DRTILE_BARRICADE)
+                    if (stoneTable[tileGameData.Index].Type != DRTileData.DRTILE_TYPE.DRTILE_BARRICADE)
                     {
                         td.gameObject.SetActive(false);
                     }
@@ -263,7 +263,7 @@ public class DRTileEraseMgr : MonoBehaviour
                 if (td != null && td.HasGameObject)
                 {
                     DRStone tileGameData = td.gameObject.transform.GetChild(0).GetComponent<DRStone>();
-                    if (td.HasGameObject && stoneTable[tileGameData.Index].Type != DRTileData.DRTILE_TYPE.DRTILE_BARRICADE)
+                    if (stoneTable[tileGameData.Index].Type != DRTileData.DRTILE_TYPE.DRTILE_BARRICADE)
                     {
                         td.gameObject.SetActive(false);
                     }
