@@ -121,10 +121,7 @@ public class DRShowPetList : MonoBehaviour
                     DirectSellIndex = data.Index;
                     DirectSellStart = true;                    
                     if (enabled && gameObject.activeInHierarchy)
-                    {
-                        CancelInvoke("DirectEndTimeCheck");
-                        InvokeRepeating("DirectEndTimeCheck", 0.0f, 1.0f);
-                    }
+                        OnEnable();
                     break;
                 }
             }
