@@ -70,8 +70,8 @@ public class DR3DUIViewer : MonoBehaviour {
 						
 				if(null != model_object)
 				{			
-						model_object.transform.localScale = scale;
 						model_object.transform.parent = parent.transform;
+						model_object.transform.localScale = scale;
 						model_object.transform.localPosition = pos;
 						for(int i = 0;i < model_object.transform.childCount;i++)	
 						{
@@ -127,8 +127,8 @@ public class DR3DUIViewer : MonoBehaviour {
 				
 				if(null != model_object)
 				{						
-						model_object.transform.localScale = scale;
 						model_object.transform.parent = parent.transform;
+						model_object.transform.localScale = scale;
 						model_object.transform.localPosition = pos;
 						for(int i = 0;i < model_object.transform.GetChild(0).childCount;i++)	
 						{
