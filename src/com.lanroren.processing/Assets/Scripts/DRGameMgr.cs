@@ -276,18 +276,21 @@ public partial class DRGameMgr : MonoBehaviour {
 		case 1:
 				DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 = 0;
 				equipInfo.m_iRelicIndex1 = 0;
+				equipRelic1.Clear();
 			DRMainUIStateMgr.instance.BLD_Relic.GetComponent<DRClickRelic>().RelicEquipSlot1.transform.FindChild("Btn_Relic_Select").gameObject.SetActive(false);
 			break;
 			
 		case 2:
 				DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 = 0;
 				equipInfo.m_iRelicIndex2 = 0;
+				equipRelic2.Clear();
 			DRMainUIStateMgr.instance.BLD_Relic.GetComponent<DRClickRelic>().RelicEquipSlot2.transform.FindChild("Btn_Relic_Select").gameObject.SetActive(false);
 			break;
 			
 		case 3:
 				DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 = 0;
 				equipInfo.m_iRelicIndex3 = 0;
+				equipRelic3.Clear();
 			DRMainUIStateMgr.instance.BLD_Relic.GetComponent<DRClickRelic>().RelicEquipSlot3.transform.FindChild("Btn_Relic_Select").gameObject.SetActive(false);
 			break;
 		}
@@ -321,7 +324,7 @@ public partial class DRGameMgr : MonoBehaviour {
 
 			if(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 != 0 && relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1))
 			{
-				equipRelic1 = relicTableData[(int)DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1];
+				equipRelic1.Setup(relicTableData[(int)DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1]);
 				return 0;
 			}
 			return 100;
@@ -334,7 +337,7 @@ public partial class DRGameMgr : MonoBehaviour {
 			if(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 != 0)
 			{
 				if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2))
-					equipRelic2 = relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2];
+					equipRelic2.Setup(relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2]);
 				else
 					i += 10;
 			}
@@ -349,7 +352,7 @@ public partial class DRGameMgr : MonoBehaviour {
 			if(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 != 0)
 			{
 				if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1))
-					equipRelic1 = relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1];
+					equipRelic1.Setup(relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1]);
 				else
 					i += 100;
 			}
@@ -367,7 +370,7 @@ public partial class DRGameMgr : MonoBehaviour {
 			if(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 != 0)
 			{
 				if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3))
-					equipRelic3 = relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3];
+					equipRelic3.Setup(relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3]);
 				else
 					i += 1;
 			}
@@ -381,7 +384,7 @@ public partial class DRGameMgr : MonoBehaviour {
 			if(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 != 0)
 			{
 				if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1))
-					equipRelic1 = relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1];
+					equipRelic1.Setup(relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1]);
 				else
 					i += 100;
 			}
@@ -398,7 +401,7 @@ public partial class DRGameMgr : MonoBehaviour {
 			if(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3 != 0)
 			{
 				if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3))
-					equipRelic3 = relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3];
+					equipRelic3.Setup(relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex3]);
 				else
 					i += 1;
 			}
@@ -413,7 +416,7 @@ public partial class DRGameMgr : MonoBehaviour {
 			if(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2 != 0)
 			{
 				if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2))
-					equipRelic2 = relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2];
+					equipRelic2.Setup(relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex2]);
 				else
 					i += 10;
 			}
@@ -428,7 +431,7 @@ public partial class DRGameMgr : MonoBehaviour {
 			if(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1 != 0)
 			{
 				if(relicTableData.ContainsKey(DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1))
-					equipRelic1 = relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1];
+					equipRelic1.Setup(relicTableData[DRDataStorageMgr.instance.GetEquipItemInfo().m_iRelicIndex1]);
 				else
 					i += 100;
 			}
