@@ -215,6 +215,10 @@ public partial class DRClickRanking : MonoBehaviour
 				TempScript.SetLevelLabel(DRDataStorageMgr.instance.GetCurBestPageScoreInfoList()[i].m_Level);
 
 				TempScript.DataSetting (DRDataStorageMgr.instance.GetCurBestPageScoreInfoList ()[i].m_ServiceNo, (int)DRDataStorageMgr.instance.GetCurBestPageScoreInfoList () [i].m_i64Rank, DRDataStorageMgr.instance.GetCurBestPageScoreInfoList () [i]);								
+				bestScoreInfo = DRDataStorageMgr.instance.GetCurBestPageScoreInfoList()[i];
+				DRDataStorageMgr.instance.GetTotalCurRankersInfo().TryGetValue(bestScoreInfo.m_i64Rank, out fakeFriendInfo);
+				tempCharIndex = bestScoreInfo.m_CharacterIndex;
+				tempPetIndex = bestScoreInfo.m_PetIndex;
 			}
 
 			Debug.Log(" BestScoreInfoListLength="+BestScoreInfoListCnt);
