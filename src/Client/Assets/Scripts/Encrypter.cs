@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Common.Packet;
 
@@ -19,7 +21,21 @@ namespace Common.Util
 		{
 			using (MemoryStream stream = new MemoryStream(data))
 			{
-				return new BinaryFormatter().Deserialize(stream) as T;
+				BinaryFormatter formatter = new BinaryFormatter();
+				formatter.Binder = new PacketBinder();
+				return formatter.Deserialize(stream) as T;
+			}
+		}
+
+		// the bytes come from the network: only the game's own packet types are built from them
+		class PacketBinder : SerializationBinder
+		{
+			public override Type BindToType(string assemblyName, string typeName)
+			{
+				Type type = typeof(PACKET_BASE).Assembly.GetType(typeName);
+				if (type == null)
+					throw new SerializationException("not a packet type: " + typeName);
+				return type;
 			}
 		}
 	}
