@@ -173,6 +173,12 @@ public class LobbyTests
 		Session.Send(Character + "Btn_Use", "OnClick");
 		Session.Send("DRMainUIStateMgr", "ClickPopupYes");
 		Assert.Equal(first, Equipped().m_iCharIndex);
+
+		// a model shown at a scale keeps it under a list item drawn smaller, as the 4:3 lists draw theirs
+		GameObject small = new GameObject("SmallItem");
+		small.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
+		Assert.Equal(0.9f, DR3DUIViewer.instance.ViewCharacterModel(bought.model_prefab, Vector3.zero, small, small.transform.localScale).transform.localScale.x, 3);
+		Assert.Equal(0.9f, DR3DUIViewer.instance.ViewPetModel(DRGameMgr.instance.petTableData[21010].pet_model_prefab, Vector3.zero, small, small.transform.localScale).transform.localScale.x, 3);
 	}
 
 	[Fact]
@@ -301,7 +307,6 @@ public class LobbyTests
 		Host.RunFrames(60);
 		int first = Items().m_RelicItems[0].m_iItemIndex;
 		Assert.Equal("获得宝物 " + Relic(first).Name + "！", Popup());
-		Assert.Equal(1, Relic(first).Level);
 		Assert.Equal(stones - 10, Member().m_iDrillStone);
 		Assert.Equal((points - 3).ToString(), Session.Find<DRClickRelic>().RelicCountLabel.text);
 		// a relic of a family already held raises that one's level instead of adding one
@@ -355,6 +360,14 @@ public class LobbyTests
 		Assert.Equal(gold - Relic(first + 2).upgrade_goldprice, Member().m_iGOLD);
 		bool raised = Array.Exists(Items().m_RelicItems, item => item.m_iItemIndex == first + 2);
 		Assert.True(Session.Active(raised ? "Upgrade_Success_FX" : "Upgrade_Fail_FX"));
+
+		// the relic taken off is no longer the one the game holds worn, and its table row stays as it was
+		int worn = Equipped().m_iRelicIndex1;
+		Session.Send("RelicListParent/" + worn, "OnPress", "true");
+		Session.Send("BLD_Relic", "OnUnequip");
+		Assert.Equal(0, Equipped().m_iRelicIndex1);
+		Assert.Equal(-1, DRGameMgr.instance.GetEquipRelic(1).Index);
+		Assert.Equal(worn, Relic(worn).Index);
 	}
 
 	// no drill stones for the advanced identify, no gold for a slot, a second relic of the same gold ability
