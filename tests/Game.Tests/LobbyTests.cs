@@ -307,6 +307,7 @@ public class LobbyTests
 		Host.RunFrames(60);
 		int first = Items().m_RelicItems[0].m_iItemIndex;
 		Assert.Equal("获得宝物 " + Relic(first).Name + "！", Popup());
+		Assert.Equal(1, Relic(first).Level);
 		Assert.Equal(stones - 10, Member().m_iDrillStone);
 		Assert.Equal((points - 3).ToString(), Session.Find<DRClickRelic>().RelicCountLabel.text);
 		// a relic of a family already held raises that one's level instead of adding one
